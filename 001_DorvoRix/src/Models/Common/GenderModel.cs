@@ -1,0 +1,35 @@
+using System.Collections.ObjectModel;
+
+
+namespace DorvoRix.Models.Common
+{
+    /// <summary>
+    /// Gender choices for a picker. The list is built fresh for each instance.
+    /// </summary>
+    public class GenderModel
+    {
+        public GenderModel()
+        {
+            Genders = new ObservableCollection<string>()
+            {
+               "Male",
+               "Female",
+               "Other"
+            };
+
+
+        }
+        ObservableCollection<string> _gender;
+
+        public ObservableCollection<string> Genders
+        {
+            get { return _gender; }
+            // Replacing the collection raises no change event, so bound views keep showing the old
+            // list.
+            set
+            {
+                _gender = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DorvoRix.Views.Login
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class IdNumberEntry : ContentView
+    {
+        public IdNumberEntry()
+        {
+            // Builds the XAML-defined view tree, including Phone; access neither before this.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using AutoMapper;
+using DorvoRix.Controls;
+using DorvoRix.ViewModels;
+using DorvoRix.ViewModels.Profile;
+using Syncfusion.XForms.Buttons;
+using SkiaSharp;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DorvoRix.Views.Profile
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DriversLicenseScan : ContentPage
+    {
+        DriversLicenseScanViewModel _viewModel;
+        readonly Func<object> func;
+
+
+        public DriversLicenseScan()
+        {
+            InitializeComponent();
+
+
+            BindingContext = _viewModel = new DriversLicenseScanViewModel();
+
+            func = () =>
+            {
+                var overlay = DependencyService.Get<IPhotoOverlay>().GetImageOverlay();
+                return overlay;
+            };
+        }
+
+        /// <summary>
+        /// The handler is async void, so every exception must be caught here. The specific catches
+        /// must stay before the general one to get their own alerts.
+        /// </summary>
+        async void TakePhoto_Clicked(System.Object sender, System.EventArgs e)
+        {
+            try
+            {
+
+
+                var photo = await MediaPicker.CapturePhotoAsync();
+                // A null result means the user cancelled the capture, so nothing is processed.
+                if (photo != null)
+                {
+                    string PhotoPath = await LoadPhotoAsync(photo);              
+                    _viewModel.ProcessLicensePhoto(PhotoPath);
+
+                }
+            }
+            catch (FeatureNotSupportedException fnsEx)
+            {
+                await DisplayAlert("FeatureNotSupportedException", fnsEx.Message, "OK");
+            }
+            catch (PermissionException pEx)
+            {
+                await DisplayAlert("PermissionException", pEx.Message, "OK");
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("CapturePhotoAsync THREW", ex.Message, "OK");
+            }
+        }
+
+       
+
+        async Task<string> LoadPhotoAsync(FileResult photo)
+        {
+
+            // An empty path stands for no photo.
+            if (photo == null)
+            {
+                return "";
+            }
+            // save the file into local storage
+            var newFile = Path.Combine(FileSystem.CacheDirectory, photo.FileName);
+            using (var stream = await photo.OpenReadAsync())
+            using (var newStream = File.OpenWrite(newFile))
+                await stream.CopyToAsync(newStream);
+
+            string PhotoPath = newFile;
+
+            return PhotoPath;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace DorvoRix.Views.Profile
+{
+    public partial class ProfileDetailsEditPage : ContentPage
+    {
+        #region Members
+
+        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void __InitComponentRuntime()
+        {
+            this.LoadFromXaml(typeof(ProfileDetailsEditPage));
+            this.NameEntry = this.FindByName<global::Xamarin.Forms.Entry>("NameEntry");
+            this.SurnameEntry = this.FindByName<global::Xamarin.Forms.Entry>("SurnameEntry");
+            this.IdNumberEntry = this.FindByName<global::Xamarin.Forms.Entry>("IdNumberEntry");
+            this.GenderEntry = this.FindByName<global::Xamarin.Forms.Picker>("GenderEntry");
+            this.EmailAddressEntry = this.FindByName<global::Xamarin.Forms.Entry>("EmailAddressEntry");
+            this.MobilePhoneNumberEntry = this.FindByName<global::Xamarin.Forms.Entry>("MobilePhoneNumberEntry");
+            this.AlternateNumberEntry = this.FindByName<global::Xamarin.Forms.Entry>("AlternateNumberEntry");
+            this.ProfileUpdateButton
+                = this.FindByName<global::Syncfusion.XForms.Buttons.SfButton>("ProfileUpdateButton");
+        }
+    }
+    #endregion          
+}

@@ -1,0 +1,355 @@
+namespace DorvoRix.Views.Profile
+{
+    using System;
+    using System.Reflection;
+    using DorvoRix.Converters;
+    using DorvoRix.Views.Profile.Templates;
+    using Syncfusion.ListView.XForms;
+    using Syncfusion.SfBusyIndicator.XForms;
+    using Syncfusion.XForms.Buttons;
+    using Xamarin.Forms;
+
+    public partial class VehicleLicenseScan : ContentPage
+    {
+        [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private void InitializeComponent()
+        {
+            if (global::Xamarin.Forms.Internals.ResourceLoader.IsEnabled && global::Xamarin.Forms.Internals.ResourceLoader.CanProvideContentFor(new global::Xamarin.Forms.Internals.ResourceLoader.ResourceLoadingQuery { AssemblyName = typeof(VehicleLicenseScan).GetTypeInfo().Assembly.GetName(), ResourcePath = "Views/Profile/VehicleLicenseScan.xaml", Instance = this }))
+            {
+                __InitComponentRuntime();
+                return;
+            }
+            if (global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider != null && global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider(GetType()) != null)
+            {
+                __InitComponentRuntime();
+                return;
+            }
+
+            var profileStyles = new ResourceDictionary();
+            profileStyles.SetAndLoadSource(new Uri("ProfileStyles.xaml;assembly=DorvoRix", UriKind.RelativeOrAbsolute), "Views/Profile/ProfileStyles.xaml", typeof(VehicleLicenseScan).GetTypeInfo().Assembly, null);
+            var styles = new ResourceDictionary();
+            styles.MergedDictionaries.Add(profileStyles);
+
+            var lineHeight = Device.RuntimePlatform == Device.Android ? 1.25d : -1d;
+
+            var titleLabel = new Label
+            {
+                Text = "Vehicle Licenses",
+                FontAttributes = FontAttributes.Bold,
+                TextColor = Color.White,
+                FontSize = 16d,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+
+            var skipButton = new SfButton
+            {
+                FontFamily = "OpenSans-Bold",
+                HeightRequest = 40d,
+                HorizontalOptions = LayoutOptions.End,
+                IsVisible = true,
+                Text = "Scan",
+                VerticalOptions = LayoutOptions.CenterAndExpand,
+                WidthRequest = 80d
+            };
+            Grid.SetRow(skipButton, 0);
+            skipButton.SetValue(SfButton.BackgroundColorProperty, Color.Transparent);
+            skipButton.SetValue(global::Syncfusion.XForms.Border.SfBorder.CornerRadiusProperty, new Thickness(20));
+            skipButton.SetBinding(SfButton.CommandProperty, new Binding("ScanImageTappedCommand"));
+            skipButton.SetDynamicResource(SfButton.TextColorProperty, "Gray-White");
+
+            var titleView = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            titleView.Children.Add(titleLabel);
+            titleView.Children.Add(skipButton);
+
+            var busyIndicator = new SfBusyIndicator
+            {
+                AnimationType = AnimationTypes.Rectangle,
+                ViewBoxWidth = 75,
+                ViewBoxHeight = 75,
+                EnableAnimation = true,
+                Title = "Loading...",
+                TitlePlacement = TitlePlacement.None,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+
+            var nameScope = global::Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new global::Xamarin.Forms.Internals.NameScope();
+            global::Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("SkipButton", skipButton);
+            if (skipButton.StyleId == null)
+                skipButton.StyleId = "SkipButton";
+            nameScope.RegisterName("busyindicator", busyIndicator);
+            if (busyIndicator.StyleId == null)
+                busyIndicator.StyleId = "busyindicator";
+
+            SkipButton = skipButton;
+            busyindicator = busyIndicator;
+
+            NavigationPage.SetHasNavigationBar(this, false);
+            Shell.SetNavBarIsVisible(this, true);
+            Shell.SetTitleView(this, titleView);
+
+            Resources.Add("Base64StringToImageSourceConverter", new Base64StringToImageSourceConverter());
+            Resources.Add(styles);
+
+            var header = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HeightRequest = 110d,
+                VerticalOptions = LayoutOptions.StartAndExpand,
+                Spacing = 0d
+            };
+            header.SetDynamicResource(VisualElement.BackgroundColorProperty, "Gray-White");
+
+            var headerGrid = new Grid
+            {
+                Margin = new Thickness(0, -100, 0, 0),
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            headerGrid.Children.Add(header);
+
+            busyIndicator.SetDynamicResource(SfBusyIndicator.TextColorProperty, "PrimaryColor");
+            busyIndicator.SetBinding(SfBusyIndicator.IsBusyProperty, new Binding("IsBusy", BindingMode.OneWay));
+
+            var licenseList = new SfListView
+            {
+                Margin = new Thickness(0, 0, 0, 24),
+                AutoFitMode = AutoFitMode.DynamicHeight,
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                IsScrollBarVisible = false,
+                ItemSpacing = new Thickness(0),
+                IsStickyHeader = false,
+                SelectionBackgroundColor = Color.Transparent,
+                VerticalOptions = LayoutOptions.StartAndExpand,
+                ItemSize = 50d,
+                LayoutManager = new GridLayout { SpanCount = 1 },
+                ItemTemplate = new DataTemplate(() => new VehicleCardScanTemplateView()),
+                FooterTemplate = new DataTemplate(() => new Frame { HasShadow = false })
+            };
+            Grid.SetRow(licenseList, 2);
+            Grid.SetColumnSpan(licenseList, 2);
+            licenseList.SetValue(Layout.PaddingProperty, new Thickness(0));
+            licenseList.SetValue(Grid.ColumnSpacingProperty, 0d);
+            licenseList.SetValue(Grid.RowSpacingProperty, 0d);
+            licenseList.SetBinding(SfListView.ItemsSourceProperty, new Binding("Licenses"));
+            licenseList.SetBinding(SfListView.TapCommandProperty, new Binding("ScanCustomImageTappedCommand"));
+
+            var captureLayout = new StackLayout { Margin = new Thickness(30, 20) };
+            captureLayout.Children.Add(busyIndicator);
+            captureLayout.Children.Add(licenseList);
+
+            var captureView = new ScrollView { Content = captureLayout };
+            captureView.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsCapturing"));
+
+            var errorIcon = new Image
+            {
+                Margin = new Thickness(0, 20),
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HeightRequest = 70d
+            };
+            errorIcon.SetBinding(Image.SourceProperty, new Binding("ErrorIcon"));
+
+            var errorTitle = new Label
+            {
+                Margin = new Thickness(17, 40, 0, 0),
+                FontSize = 20d,
+                LineHeight = lineHeight,
+                Style = FindStyle("HeaderSubLabelStyle"),
+                Text = "ERROR!"
+            };
+
+            var errorMessage = new Label
+            {
+                Margin = new Thickness(17, 8),
+                FontFamily = "Montserrat-Medium",
+                LineHeight = lineHeight,
+                Style = FindStyle("HeaderSubLabelStyle"),
+                FontSize = 14d
+            };
+            errorMessage.SetBinding(Label.TextProperty, new Binding("ScanResults"));
+
+            var errorDoneButton = new SfButton
+            {
+                Margin = new Thickness(20, 24),
+                Style = FindStyle("SfButtonStyleNoGradient"),
+                Text = "Done",
+                VerticalOptions = LayoutOptions.End,
+                FontFamily = "OpenSans-Bold",
+                FontSize = 16d,
+                WidthRequest = 200d
+            };
+            errorDoneButton.SetBinding(SfButton.CommandProperty, new Binding("OnGoBackToDocHome"));
+
+            var errorContent = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.Center,
+                Spacing = 0d,
+                VerticalOptions = LayoutOptions.Center
+            };
+            errorContent.Children.Add(errorIcon);
+            errorContent.Children.Add(errorTitle);
+            errorContent.Children.Add(errorMessage);
+            errorContent.Children.Add(errorDoneButton);
+
+            var errorScroll = new ScrollView
+            {
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Center,
+                Content = errorContent
+            };
+            var errorGrid = new Grid();
+            errorGrid.Children.Add(errorScroll);
+
+            var errorLayout = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            errorLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsError"));
+            errorLayout.Children.Add(errorGrid);
+
+            var successIcon = new Image
+            {
+                Margin = new Thickness(0, 20),
+                HorizontalOptions = LayoutOptions.FillAndExpand,
+                HeightRequest = 70d
+            };
+            successIcon.SetBinding(Image.SourceProperty, new Binding("SuccessIcon"));
+
+            var successTitle = new Label
+            {
+                Margin = new Thickness(17, 40, 0, 0),
+                FontSize = 20d,
+                LineHeight = lineHeight,
+                Style = FindStyle("HeaderSubLabelStyle"),
+                Text = "SUCCESS!"
+            };
+
+            var successMessage = new Label
+            {
+                Margin = new Thickness(17, 8),
+                FontFamily = "Montserrat-Medium",
+                LineHeight = lineHeight,
+                Style = FindStyle("HeaderSubLabelStyle"),
+                FontSize = 14d
+            };
+            successMessage.SetBinding(Label.TextProperty, new Binding("ScanResults"));
+
+            var successDoneButton = new SfButton
+            {
+                Margin = new Thickness(20, 24),
+                Style = FindStyle("SfButtonStyleNoGradient"),
+                Text = "Done",
+                VerticalOptions = LayoutOptions.End,
+                FontFamily = "OpenSans-Bold",
+                FontSize = 16d,
+                WidthRequest = 200d
+            };
+            successDoneButton.SetBinding(SfButton.CommandProperty, new Binding("OnGoBackToDocHome"));
+
+            var successContent = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.Center,
+                Spacing = 0d,
+                VerticalOptions = LayoutOptions.Center
+            };
+            successContent.Children.Add(successIcon);
+            successContent.Children.Add(successTitle);
+            successContent.Children.Add(successMessage);
+            successContent.Children.Add(successDoneButton);
+
+            var successScroll = new ScrollView
+            {
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Center,
+                Content = successContent
+            };
+            var successGrid = new Grid();
+            successGrid.Children.Add(successScroll);
+
+            var successLayout = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            successLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsSuccess"));
+            successLayout.Children.Add(successGrid);
+
+            var activityIndicator = new ActivityIndicator
+            {
+                IsRunning = true,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            activityIndicator.SetDynamicResource(ActivityIndicator.ColorProperty, "Primary");
+
+            var scanningTitle = new Label
+            {
+                Margin = new Thickness(17, 40, 0, 0),
+                FontSize = 20d,
+                LineHeight = lineHeight,
+                Style = FindStyle("HeaderSubLabelStyle"),
+                Text = "Processing..."
+            };
+
+            var scanningMessage = new Label
+            {
+                Margin = new Thickness(17, 8),
+                FontFamily = "Montserrat-Medium",
+                LineHeight = lineHeight,
+                Style = FindStyle("HeaderSubLabelStyle"),
+                FontSize = 14d,
+                Text = "Please wait while we scan your document."
+            };
+
+            var scanningContent = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.Center,
+                Spacing = 0d,
+                VerticalOptions = LayoutOptions.Center
+            };
+            scanningContent.Children.Add(activityIndicator);
+            scanningContent.Children.Add(scanningTitle);
+            scanningContent.Children.Add(scanningMessage);
+
+            var scanningScroll = new ScrollView
+            {
+                HorizontalOptions = LayoutOptions.Center,
+                VerticalOptions = LayoutOptions.Center,
+                Content = scanningContent
+            };
+            var scanningGrid = new Grid();
+            scanningGrid.Children.Add(scanningScroll);
+
+            var scanningLayout = new StackLayout
+            {
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                VerticalOptions = LayoutOptions.CenterAndExpand
+            };
+            scanningLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsScanning"));
+            scanningLayout.Children.Add(scanningGrid);
+
+            var pageLayout = new StackLayout { Spacing = 0d };
+            pageLayout.SetDynamicResource(VisualElement.BackgroundColorProperty, "Gray-White");
+            pageLayout.Children.Add(headerGrid);
+            pageLayout.Children.Add(captureView);
+            pageLayout.Children.Add(errorLayout);
+            pageLayout.Children.Add(successLayout);
+            pageLayout.Children.Add(scanningLayout);
+
+            Content = new ScrollView { Content = pageLayout };
+        }
+
+        private Style FindStyle(string key)
+        {
+            if (Resources.TryGetValue(key, out var value))
+                return (Style)value;
+            return (Style)Application.Current.Resources[key];
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+
+namespace DorvoRix.Views.TwentyFourHourAssist
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [Preserve(AllMembers = true)]
+    public partial class TwentyFourHourAssistStyles : ResourceDictionary
+    {
+    }
+}
