@@ -115,4 +115,22 @@ namespace DorvoRix.Models.Claims
         public string OemAlternative { get; set; }
 
     }
+
+    /// <summary>
+    /// Starts at 1, so a default value of 0 matches no member.
+    /// </summary>
+    public enum ClaimRepairReplacementType
+    {
+        Repair = 1,
+        Replacement = 2
+    }
+
+    /// <summary>
+    /// Starts at 1, so a default value of 0 matches no member.
+    /// </summary>
+    public enum ClaimOemAlternativeType
+    {
+        Oem = 1,
+        Alternative = 2
+    }
 }

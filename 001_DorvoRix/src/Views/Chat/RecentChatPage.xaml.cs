@@ -1,5 +1,4 @@
 using DorvoRix.ViewModels;
-using DorvoRix.ViewModels.Base;
 using DorvoRix.ViewModels.Chat;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

@@ -13,5 +13,10 @@ namespace DorvoRix.Views.Claims
             // Loads the XAML-defined styles; without this call the dictionary stays empty.
             InitializeComponent();
         }
+
+        /// <summary>
+        /// Merged into ClaimHistoryPage's resources through its Source reference to
+        /// ClaimFormStyles.xaml.
+        /// </summary>
     }
 }

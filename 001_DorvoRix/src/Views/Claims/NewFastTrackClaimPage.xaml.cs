@@ -1,6 +1,5 @@
 using DorvoRix.ViewModels.Claims;
 using DorvoRix.Views.Settings;
-using Plugin.XSnack;
 using Syncfusion.XForms.PopupLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -15,5 +14,6 @@ namespace DorvoRix.Views.Claims
             // This also creates the XAML-declared view model that both row tap commands bind to.
             InitializeComponent();
         }
+
     }
 }

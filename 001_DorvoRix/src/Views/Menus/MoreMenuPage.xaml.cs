@@ -1,6 +1,4 @@
 using DorvoRix.Helpers;
-using DorvoRix.Models.Candidates;
-using DorvoRix.Models.Responses;
 using DorvoRix.Services;
 using DorvoRix.ViewModels.Menus;
 using FFImageLoading.Forms;

@@ -17,5 +17,6 @@ namespace DorvoRix.Views.Password
             // Loads the compiled XAML; without it the dictionary stays empty.
             InitializeComponent();
         }
+
     }
 }

@@ -13,5 +13,10 @@ namespace DorvoRix.Views.Policy
             // Loads the XAML-defined styles; without this call the dictionary stays empty.
             InitializeComponent();
         }
+
+        /// <summary>
+        /// Must be public so XAML merged dictionaries can instantiate it by type.
+        /// </summary>
+
     }
 }

@@ -1,5 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using Xamarin.Forms.Internals;
 
 namespace DorvoRix.Views.Products
 {
@@ -12,5 +13,6 @@ namespace DorvoRix.Views.Products
             // Loads the XAML style entries; without this call the dictionary stays empty.
             InitializeComponent();
         }
+
     }
 }

@@ -1,5 +1,8 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using DorvoRix.Controls;
+using DorvoRix.ViewModels.Profile;
+using Xamarin.Essentials;
 
 namespace DorvoRix.Views.Profile
 {
@@ -42,5 +45,25 @@ namespace DorvoRix.Views.Profile
         }
 
         #endregion
+
+        private static View CreateKeyboardTemplateContent()
+        {
+            // The ContentPresenter is where the page's own content appears once this view is used
+            // as a control template.
+            var presenter = new ContentPresenter();
+
+            var stack = new NoResizeStackLayout
+            {
+                Spacing = 0
+            };
+            stack.Children.Add(presenter);
+
+            // The presenter and stack are nested inside the KeyboardView, which is the returned
+            // root.
+            var keyboard = new KeyboardView();
+            keyboard.Children.Add(stack);
+
+            return keyboard;
+        }
     }
 }

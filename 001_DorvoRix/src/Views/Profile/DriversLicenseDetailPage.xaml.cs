@@ -1,13 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using SkiaSharp.Views.Forms;
-using SkiaSharp;
 using Xamarin.Essentials;
 using Xamarin.Forms.Shapes;
 using DorvoRix.ViewModels.Profile;
-using DorvoRix.Services.DTOs;
 using DorvoRix.Models.DTOs;
-using DorvoRix.ViewModels.DTOs;
 using System.Net.Http;
 
 namespace DorvoRix.Views.Profile
@@ -15,5 +11,12 @@ namespace DorvoRix.Views.Profile
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DriversLicenseDetailPage : ContentPage
     {
+
+        public DriversLicenseDetailPage()
+        {
+            InitializeComponent();
+            // Each page instance builds its own view model, so none is shared.
+            BindingContext = new DriversLicenseDetailPageViewModel();
+        }
     }
 }

@@ -6,7 +6,6 @@ using DorvoRix.Controls;
 using DorvoRix.ViewModels;
 using DorvoRix.ViewModels.Profile;
 using Syncfusion.XForms.Buttons;
-using SkiaSharp;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,7 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
+using DorvoRix.Controls;
 
 namespace DorvoRix.Views.Profile
 {
@@ -20,6 +22,23 @@ namespace DorvoRix.Views.Profile
             this.AlternateNumberEntry = this.FindByName<global::Xamarin.Forms.Entry>("AlternateNumberEntry");
             this.ProfileUpdateButton
                 = this.FindByName<global::Syncfusion.XForms.Buttons.SfButton>("ProfileUpdateButton");
+        }
+
+        private static ControlTemplate CreateKeyboardTemplate()
+        {
+            return new ControlTemplate(() =>
+            {
+                var stackLayout = new NoResizeStackLayout { Spacing = 0 };
+                // The page's Content is shown here, inside the stack.
+                stackLayout.Children.Add(new ContentPresenter());
+
+                var keyboardView = new KeyboardView();
+                // A separate name scope keeps names inside the template apart from the page's
+                // names.
+                NameScope.SetNameScope(keyboardView, new NameScope());
+                keyboardView.Children.Add(stackLayout);
+                return keyboardView;
+            });
         }
     }
     #endregion          

@@ -4,6 +4,8 @@ using FFImageLoading.Forms;
 using Syncfusion.XForms.Border;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
 
 namespace DorvoRix.Views.Profile
 {
@@ -251,5 +253,14 @@ namespace DorvoRix.Views.Profile
             // neither dictionary holds the key.
             return Application.Current.Resources[key];
         }
+
+        [GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0"), DebuggerNonUserCode]
+		private void __InitComponentRuntime()
+		{
+			Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(ProfileDetailsPage));
+			ProfileHeaderImage = this.FindByName<FFImageLoading.Forms.CachedImage>("ProfileHeaderImage");
+			picture = this.FindByName<Xamarin.Forms.Image>("picture");
+			ProfileEditLabel = this.FindByName<Xamarin.Forms.Label>("ProfileEditLabel");
+		}
     }
 }

@@ -5,7 +5,6 @@ namespace DorvoRix.Views.Profile
 {
 [global::Xamarin.Forms.Internals.PreserveAttribute(AllMembers = true)]
 [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-[global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/Profile/ProfileFormStyles.xaml")]
 public partial class ProfileFormStyles : global::Xamarin.Forms.ResourceDictionary
 {
 public ProfileFormStyles()
@@ -13,5 +12,6 @@ public ProfileFormStyles()
 // Loads the styles declared in the markup; without this call the dictionary stays empty.
 InitializeComponent();
 }
+
 }
 }

@@ -1,12 +1,9 @@
-using CSharp.OperationResult;
 using DorvoRix.Models;
-using DorvoRix.Views.Common;
 using Xamarin.Forms;
-using DorvoRix.Common;
-using DorvoRix.EntityModels;
-using DorvoRix.RestServices;
-using Plugin.XSnack;
 using DorvoRix.ViewModels.Profile;
+using DorvoRix.Models.DTOs;
+using FFImageLoading.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DorvoRix.Views.Profile
 {
@@ -19,6 +16,52 @@ namespace DorvoRix.Views.Profile
 
             // Each page instance gets its own view model, which the XAML bindings read from.
             BindingContext = new VehicleLicenseDetailPageViewModel();
+        }
+
+        private CachedImage VehiclessImage;
+
+
+        /// <summary>
+        /// Bindings resolve against whatever BindingContext is set later; until then the image and
+        /// labels stay empty.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.VehiclessImage = new CachedImage();
+            this.VehiclessImage.SetBinding(CachedImage.SourceProperty, nameof(VehicleLicenseDetailPageViewModel.HeaderImagePath));
+
+            var details = new StackLayout
+            {
+                Children =
+                {
+                    this.VehiclessImage,
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.SeriesName))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.ControlNumber))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.LicenceNumber))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.RegisterNumber))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.VehicleDescription))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.SeriesName))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.VehicleColour))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.VinNumber))),
+                    CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.EngineNumber)))
+                }
+            };
+
+            this.Content = new ScrollView { Content = details };
+        }
+
+        private static string LicensePath(string propertyName)
+        {
+            // Builds paths such as "License.VinNumber", resolved against the page's
+            // BindingContext, so that context must expose a License property.
+            return nameof(VehicleLicenseDetailPageViewModel.License) + "." + propertyName;
+        }
+
+        private static Label CreateBoundLabel(string path)
+        {
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, path);
+            return label;
         }
     }
 }

@@ -1,3 +1,19 @@
+using System;
+using System.Reflection;
+using DorvoRix.Converters;
+using DorvoRix.Views.Profile.Templates;
+using Syncfusion.ListView.XForms;
+using Syncfusion.SfBusyIndicator.XForms;
+using Syncfusion.XForms.Buttons;
+using Xamarin.Forms;
+using DorvoRix.Controls;
+using DorvoRix.ViewModels.Profile;
+using System.IO;
+using System.Threading.Tasks;
+using Xamarin.Essentials;
+using Xamarin.Forms.Xaml;
+using System.ComponentModel;
+
 namespace DorvoRix.Views.Profile
 {
     using System;
@@ -134,7 +150,7 @@ namespace DorvoRix.Views.Profile
             };
             Grid.SetRow(licenseList, 2);
             Grid.SetColumnSpan(licenseList, 2);
-            licenseList.SetValue(Layout.PaddingProperty, new Thickness(0));
+            licenseList.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0));
             licenseList.SetValue(Grid.ColumnSpacingProperty, 0d);
             licenseList.SetValue(Grid.RowSpacingProperty, 0d);
             licenseList.SetBinding(SfListView.ItemsSourceProperty, new Binding("Licenses"));
@@ -350,6 +366,131 @@ namespace DorvoRix.Views.Profile
             if (Resources.TryGetValue(key, out var value))
                 return (Style)value;
             return (Style)Application.Current.Resources[key];
+        }
+
+        private VehicleLicenseScanViewModel _viewModel;
+        private readonly Func<object> func = () =>
+        {
+            return DependencyService.Get<IPhotoOverlay>().GetImageOverlay();
+        };
+
+        public VehicleLicenseScan()
+        {
+            InitializeComponent();
+            BindingContext = _viewModel = new VehicleLicenseScanViewModel();
+        }
+
+        /// <summary>
+        /// The handler is async void, so every exception must be caught here, or it would escape to
+        /// the UI thread with no caller to observe it.
+        /// </summary>
+        private async void TakePhoto_Clicked(object sender, EventArgs e)
+        {
+            try
+            {
+                var photo = await MediaPicker.CapturePhotoAsync();
+
+                // CapturePhotoAsync returns null when the user cancels the camera, so nothing is
+                // processed then.
+                if (photo != null)
+                {
+                    // The path handed on is a copy in the app cache folder, so processing does not
+                    // depend on where the platform left the capture.
+                    string PhotoPath = await LoadPhotoAsync(photo);
+                    _viewModel.ProcessLicensePhoto(PhotoPath);
+                }
+            }
+            catch (FeatureNotSupportedException fnsEx)
+            {
+                await DisplayAlert("FeatureNotSupportedException", fnsEx.Message, "OK");
+                // Feature not supported on device
+            }
+            catch (PermissionException pEx)
+            {
+                await DisplayAlert("PermissionException", pEx.Message, "OK");
+                // Permissions not granted
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("CapturePhotoAsync THREW", ex.Message, "OK");
+            }
+        }
+
+        private async Task<string> LoadPhotoAsync(FileResult photo)
+        {
+            // A null photo yields an empty path, not an exception.
+            if (photo == null)
+            {
+                return "";
+            }
+
+            // save the file into local storage
+            var newFile = Path.Combine(FileSystem.CacheDirectory, photo.FileName);
+            using (var stream = await photo.OpenReadAsync())
+            using (var newStream = File.OpenWrite(newFile))
+                await stream.CopyToAsync(newStream);
+
+            string PhotoPath = newFile;
+
+            return PhotoPath;
+        }
+
+
+
+        /// <summary>
+        /// Back is routed through the view model's OnGoBackToDocHome command so navigation returns
+        /// to the documents home screen; this assumes BindingContext is a
+        /// VehicleLicenseScanViewModel, otherwise the cast yields null and the call throws.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            (BindingContext as VehicleLicenseScanViewModel).OnGoBackToDocHome.Execute(null);
+
+            // Returning true marks the back press as handled, so the platform does not also pop
+            // the page itself.
+            return true;
+        }
+
+        /// <summary>
+        /// The overlay is fetched from the global DependencyService instance each time the returned
+        /// delegate runs, not when the provider is created.
+        /// </summary>
+        private static Func<object> CreateImageOverlayProvider()
+        {
+            return () => DependencyService.Get<IPhotoOverlay>(DependencyFetchTarget.GlobalInstance).GetImageOverlay();
+        }
+
+        private static DataTemplate CreateLicenseItemTemplate()
+        {
+            return new DataTemplate(() => new VehicleLicenseItemTemplate());
+        }
+
+        private static DataTemplate CreateScanButtonTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var scanButton = new SfButton
+                {
+                    StyleId = "ScanVehicleLicenceBtn",
+                    Margin = new Thickness(30, 20),
+                    Style = (Style)Application.Current.Resources["SfButtonStyleNoGradient"],
+                    FontFamily = "OpenSans-Bold",
+                    FontSize = 16,
+                    Text = "Scan Vehicle License"
+                };
+                Grid.SetRow(scanButton, 4);
+                Grid.SetColumnSpan(scanButton, 2);
+                // The command binding is resolved against the item's BindingContext, which must
+                // expose ScanImageTappedCommand.
+                scanButton.SetBinding(SfButton.CommandProperty, new Binding("ScanImageTappedCommand"));
+
+                var layout = new StackLayout
+                {
+                    Margin = new Thickness(0, 20)
+                };
+                layout.Children.Add(scanButton);
+                return layout;
+            });
         }
     }
 }

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DorvoRix.Views.TransparentNavigationBar
 {
-    [XamlFilePath("Views/TransparentNavigationBar/TransparentNavigationBar.xaml")]
     public partial class TransparentNavigationBar : Shell
     {
         private bool _ignoreLayoutChange = false;

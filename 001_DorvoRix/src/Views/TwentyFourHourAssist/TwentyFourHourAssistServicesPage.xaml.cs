@@ -1,6 +1,5 @@
 using DorvoRix.Helpers;
 using DorvoRix.Models.Products;
-using DorvoRix.Resources;
 using DorvoRix.ViewModels.TwentyFourHourAssist;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,14 +3,12 @@ using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.About
 {
-    /// <summary>
-    /// Refit interface; the tenant id fills the route segment, and the token is sent unchanged as
-    /// the Authorization header, so it must already carry its scheme.
-    /// </summary>
     public interface IAboutUsAPI
     {
-        //Gateway/Users/GetAboutUs
-        [Get("/Users/GetAboutUs/{tenantId}")]
-        Task<string> GetAboutUsAsync([Header("Authorization")] string authToken, int tenantId);
+        /// <summary>
+        /// tenantId appears both in the route template and as a query parameter.
+        /// </summary>
+        [Get("/api/tenants/About/{tenantId}")]
+        Task<string> GetAboutUsAsync([Header("Authorization")] string authToken, [Query] int tenantId);
     }
 }

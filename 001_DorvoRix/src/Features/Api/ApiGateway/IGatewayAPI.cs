@@ -1,5 +1,6 @@
 using DorvoRix.Models.Chat;
 using DorvoRix.Models.Claims;
+using DorvoRix.Models.DTOs;
 using DorvoRix.Models.Policy;
 using Refit;
 using System.Threading.Tasks;
@@ -7,63 +8,70 @@ using System.Threading.Tasks;
 namespace DorvoRix.Features.Api.ApiGateway
 {
     /// <summary>
-    /// All policy lookups here post to one route; only the Client header value and the declared
-    /// result type differ, so that header alone selects the insurer and the response shape.
+    /// One gateway fronting several policy administration systems; each system has its own pair of
+    /// routes.
     /// </summary>
     public interface IGatewayAPI
     {
-        //Gateway/Claims/GetPolicyInformation
-        [Headers("ApiGateway: 1", "Client: 2")]
-        [Post("/Claims/GetPolicyInformation")]
-        Task<PolicyViewResultModel> GetTialClientPolicyViewAsync([Header("Authorization")] string authToken, [Body] PolicyViewRequestModel request);
+        #region Tial
+        /// <summary>
+        /// Tial routes carry a Get prefix in the path, unlike the Nimbis and Cardinal routes.
+        /// </summary>
+        [Post("/api/TialAPI/GetClientPolicyView")]
+        Task<PolicyViewResultModel> GetTialClientPolicyViewAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] PolicyViewRequestModel request);
 
+        [Post("/api/TialAPI/GetFastTrackPolicyView")]
+        Task<PolicyInformationDTO> GetTialFastTrackPolicyInformationAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] PolicyViewRequestModel request);
+        #endregion
 
-        //Gateway/Claims/GetPolicyInformation
-        [Headers("ApiGateway: 1", "Client: 2")]
-        [Post("/Claims/GetPolicyInformation")]
-        Task<DorvoRix.Models.DTOs.PolicyInformationDTO> GetTialFastTrackPolicyInformationAsync([Header("Authorization")] string authToken, [Body] PolicyViewRequestModel request);
+        #region Nimbus
 
+        /// <summary>
+        /// The route spells Nimbis while the region and the fast-track method name say Nimbus;
+        /// requests go to the route as written.
+        /// </summary>
+        [Post("/api/Nimbis/ClientPolicyView")]
+        Task<PolicyViewResultModel> GetNimbisClientPolicyViewAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] PolicyViewRequestModel request);
 
-        //Gateway/Claims/GetPolicyInformation
+        [Post("/api/Nimbis/FastTrackPolicyView")]
+        Task<PolicyInformationDTO> GetNimbusFastTrackPolicyInformationAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] PolicyViewRequestModel request);
         [Headers("ApiGateway: 1", "Client: 1")]
         [Post("/Claims/GetPolicyInformation")]
         Task<PolicyViewResultModel> GetBravenoClientPolicyViewAsync([Header("Authorization")] string authToken, [Body] PolicyViewRequestModel request);
+        #endregion
 
-        //Gateway/Claims/GetPolicyInformation
-        [Headers("ApiGateway: 1", "Client: 1")]
-        [Post("/Claims/GetPolicyInformation")]
-        Task<DorvoRix.Models.DTOs.PolicyInformationDTO> GetNimbusFastTrackPolicyInformationAsync([Header("Authorization")] string authToken, [Body] PolicyViewRequestModel request);
+        #region Cardinal
 
+        [Post("/api/Cardinal/ClientPolicyView")]
+        Task<PolicyViewResultModel> GetCardinalClientPolicyViewAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] PolicyViewRequestModel request);
 
-        //Gateway/Claims/GetPolicyInformation
-        [Headers("ApiGateway: 1", "Client: 3")]
-        [Post("/Claims/GetPolicyInformation")]
-        Task<PolicyViewResultModel> GetCardinalClientPolicyViewAsync([Header("Authorization")] string authToken, [Body] PolicyViewRequestModel request);
+        [Post("/api/Cardinal/FastTrackPolicyView")]
+        Task<PolicyInformationDTO> GetCardinalFastTrackPolicyInformationAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] PolicyViewRequestModel request);
 
+        #endregion
 
-        //Gateway/Claims/GetPolicyInformation
-        [Headers("ApiGateway: 1", "Client: 3")]
-        [Post("/Claims/GetPolicyInformation")]
-        Task<DorvoRix.Models.DTOs.PolicyInformationDTO> GetCardinalFastTrackPolicyInformationAsync([Header("Authorization")] string authToken, [Body] PolicyViewRequestModel request);
+        #region DocumentScan
+        /// <summary>
+        /// Driver's and vehicle licence scans share one DTO and differ only by route.
+        /// </summary>
+        [Post("/api/DocumentScan/DriversLicense")]
+        Task<CommonResponse> AddDriversLicenseScanAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] DocumentScanDTO request);
 
+        [Post("/api/DocumentScan/VehicleLicense")]
+        Task<CommonResponse> AddVehicleLicenseScanAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] DocumentScanDTO request);
+        #endregion
 
-        //Gateway/Users/AddDriversLicenseScan
-        [Headers("ApiGateway: 1", "Client: 2")]
-        [Post("/Users/AddDriversLicenseScan")]
-        Task<DorvoRix.Models.DTOs.CommonResponse> AddDriversLicenseScanAsync([Header("Authorization")] string authToken, [Body] DorvoRix.Models.DTOs.DocumentScanDTO request);
+        #region Chat
 
-        //Gateway/Users/AddVehicleLicenseScan
-        [Headers("ApiGateway: 1", "Client: 2")]
-        [Post("/Users/AddVehicleLicenseScan")]
-        Task<DorvoRix.Models.DTOs.CommonResponse> AddVehicleLicenseScanAsync([Header("Authorization")] string authToken, [Body] DorvoRix.Models.DTOs.DocumentScanDTO request);
+        /// <summary>
+        /// Unlike IChatAPI, the gateway posts chat requests in the body and sends an Authorization
+        /// header.
+        /// </summary>
+        [Post("/api/HaloAPI/ChatHistory")]
+        Task<ChatHistoryDTO> GetChatHistoryAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] ChatHistoryRequestModel request);
 
-
-        //Gateway/Chat/GetChatHistory
-        [Post("/Chat/GetChatHistory")]
-        Task<DorvoRix.Models.DTOs.ChatHistoryDTO> GetChatHistoryAsync([Header("Authorization")] string authToken, [Body] ChatHistoryRequestModel request);
-
-        //Gateway/Chat/GetChatHistoryDetail
-        [Post("/Chat/GetChatHistoryDetail")]
-        Task<DorvoRix.Models.DTOs.ChatHistoryDetailDTO> GetChatHistoryDetailAsync([Header("Authorization")] string authToken, [Body] ChatHistoryDetailRequestModel request);
+        [Post("/api/HaloAPI/ChatHistoryDetail")]
+        Task<ChatHistoryDetailDTO> GetChatHistoryDetailAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] ChatHistoryDetailRequestModel request);
+        #endregion
     }
 }

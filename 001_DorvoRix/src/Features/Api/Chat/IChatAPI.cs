@@ -1,34 +1,29 @@
 using DorvoRix.Models.Chat;
+using DorvoRix.Models.DTOs;
 using Refit;
 using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.Chat
 {
-    /// <summary>
-    /// Each route has a model and a raw string overload. The string one is sent as the body as
-    /// given, so the caller must supply JSON already serialised. No Authorization header is
-    /// declared on any method here.
-    /// </summary>
     public interface IChatAPI
     {
         /// <summary>
-        /// Serialised by Refit's configured content serializer.
+        /// Refit fills the placeholder from the memberid property of the request object.
         /// </summary>
-        [Post("/Chat/GetChatHistory")]
-        Task<DorvoRix.Models.DTOs.ChatHistoryDTO> GetChatHistoryAsync([Body] ChatHistoryRequestModel request);
+        [Get("/BelviDorPanicAPI/getMobileGetChatHistory/{request.memberid}")]
+        Task<ChatHistoryDTO> GetChatHistoryAsync(ChatHistoryRequestModel request);
 
         [Post("/Chat/GetChatHistory")]
-        Task<DorvoRix.Models.DTOs.ChatHistoryDTO> GetChatHistoryAsync([Body] string request);
-
+        Task<ChatHistoryDTO> GetChatHistoryAsync([Body] string request);
 
         /// <summary>
-        /// Same pair as the history overloads, with a detail request.
+        /// Both overloads post to the same route; one sends a model, the other a preformatted
+        /// string.
         /// </summary>
-        [Post("/Chat/GetChatHistoryDetail")]
-        Task<DorvoRix.Models.DTOs.ChatHistoryDetailDTO> GetChatHistoryDetailAsync([Body] ChatHistoryDetailRequestModel request);
+        [Post("/HaloMobile/MobileAJAXServer?method=MobileGetChatHistoryDetailJson")]
+        Task<ChatHistoryDetailDTO> GetChatHistoryDetailAsync([Body(BodySerializationMethod.Serialized)] ChatHistoryDetailRequestModel request);
 
-        [Post("/Chat/GetChatHistoryDetail")]
-        Task<DorvoRix.Models.DTOs.ChatHistoryDetailDTO> GetChatHistoryDetailAsync([Body] string request);
-
+        [Post("/HaloMobile/MobileAJAXServer?method=MobileGetChatHistoryDetailJson")]
+        Task<ChatHistoryDetailDTO> GetChatHistoryDetailAsync([Body(true)] string request);
     }
 }

@@ -5,26 +5,27 @@ using System.Threading.Tasks;
 namespace DorvoRix.Features.Api.Claims
 {
     /// <summary>
-    /// The windscreen and geyser calls declare no Authorization header and return the raw response
-    /// as a string; callers parse it themselves. FastTrack has a model and a pre-serialised string
-    /// overload.
+    /// The BelviDorPanicAPI routes send no Authorization header; the ClaimsAPI routes require one.
     /// </summary>
     public interface IClaimAPI
     {
-        //Gateway/Claims/FastTrackWindscreen
-        [Post("/Claims/FastTrackWindscreen")]
-        Task<string> ProcessFastTrackWindscreenAsync(ProcessFastTrackWindscreenRequest request);
+        [Post("/BelviDorPanicAPI/processFastTrackWindscreen")]
+        Task<string> ProcessFastTrackWindscreenAsync([Body(BodySerializationMethod.Serialized)] ProcessFastTrackWindscreenRequest request);
 
-        //Gateway/Claims/FastTrackGeyser
-        [Post("/Claims/FastTrackGeyser")]
-        Task<string> ProcessFastTrackGeyserAsync(ProcessFastTrackGeyserRequest request);
+        [Post("/BelviDorPanicAPI/processFastTrackGeyser")]
+        Task<string> ProcessFastTrackGeyserAsync([Body(BodySerializationMethod.Serialized)] ProcessFastTrackGeyserRequest request);
 
-        //Gateway/Claims/FastTrack
-        [Post("/Claims/FastTrack")]
-        Task<string> ProcessFastTrackAsync([Header("Authorization")] string authToken, [Body] FastTrackClaim request);
+        /// <summary>
+        /// Returns the raw response text without deserialising it.
+        /// </summary>
+        [Post("/api/ClaimsAPI/FastTrack")]
+        Task<string> ProcessFastTrackAsync([Header("Authorization")] string authToken,[Body(BodySerializationMethod.Serialized)] FastTrackClaim request);
 
-        //Gateway/Claims/FastTrack
-        [Post("/Claims/FastTrack")]
-        Task<string> ProcessFastTrackAsync([Header("Authorization")] string authToken, [Body] string request);
+        /// <summary>
+        /// Same route taking a preformatted string body, which is then serialised again as a JSON
+        /// string.
+        /// </summary>
+        [Post("/api/ClaimsAPI/FastTrack")]
+        Task<string> ProcessFastTrackAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] string request);
     }
 }

@@ -1,30 +1,31 @@
 using DorvoRix.Models.Claims;
+using DorvoRix.Models.DTOs;
+using DorvoRix.Models.Policy;
 using Refit;
 using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.Claims
 {
     /// <summary>
-    /// Same route names as in the claim and policy interfaces, but typed results. The base address
-    /// set when the client is built decides which host receives these calls. No Authorization
-    /// header is declared here.
+    /// Windscreen and geyser routes match IClaimAPI, but here the replies are deserialised into
+    /// FastTrackResponseDTO.
     /// </summary>
     public interface IFtcAPI
     {
-        //Gateway/Policy/GetPolicyInformation
-        [Post("/Policy/GetPolicyInformation")]
-        Task<DorvoRix.Models.DTOs.PolicyInformationDTO> GetPolicyInformationAsync(DorvoRix.Models.Policy.PolicyInformationRequestModel request);
+        [Post("/BelviDorPanicAPI/getPolicyInformation")]
+        Task<PolicyInformationDTO> GetPolicyInformationAsync([Body(BodySerializationMethod.Serialized)] PolicyInformationRequestModel request);
 
-        //Gateway/FastTrack/FastTrackWindscreen
-        [Post("/FastTrack/FastTrackWindscreen")]
-        Task<DorvoRix.Models.DTOs.FastTrackResponseDTO> ProcessFastTrackWindscreenAsync(ProcessFastTrackWindscreenRequest request);
+        [Post("/BelviDorPanicAPI/processFastTrackWindscreen")]
+        Task<FastTrackResponseDTO> ProcessFastTrackWindscreenAsync([Body(BodySerializationMethod.Serialized)] ProcessFastTrackWindscreenRequest request);
 
-        //Gateway/FastTrack/FastTrackGeyser
-        [Post("/FastTrack/FastTrackGeyser")]
-        Task<DorvoRix.Models.DTOs.FastTrackResponseDTO> ProcessFastTrackGeyserAsync(ProcessFastTrackGeyserRequest request);
+        [Post("/BelviDorPanicAPI/processFastTrackGeyser")]
+        Task<FastTrackResponseDTO> ProcessFastTrackGeyserAsync([Body(BodySerializationMethod.Serialized)] ProcessFastTrackGeyserRequest request);
 
-        //Gateway/Policy/DeletePolicyInformation
-        [Post("/Policy/DeletePolicyInformation")]
-        Task<DorvoRix.Models.DTOs.PolicyInformationDTO> DeletePolicyInformationAsync(DorvoRix.Models.Policy.PolicyInformationRequestModel request);
+        /// <summary>
+        /// Deletes through the same request model used for lookup and returns the policy
+        /// information DTO.
+        /// </summary>
+        [Post("/BelviDorPanicAPI/deleteFastTrackMemberPolicy")]
+        Task<PolicyInformationDTO> DeletePolicyInformationAsync([Body(BodySerializationMethod.Serialized)] PolicyInformationRequestModel request);
     }
 }

@@ -5,12 +5,12 @@ using System.Threading.Tasks;
 namespace DorvoRix.Features.Api.Home
 {
     /// <summary>
-    /// Posts with no body; the token is the only input.
+    /// Refit client for the home landing data; the caller supplies the full Authorization header
+    /// value.
     /// </summary>
     public interface IHomeAPI
     {
-        //Gateway/Home/Get
-        [Post("/Home/Get")]
-        Task<DorvoRix.Models.DTOs.LandingDTO> GetAsync([Header("Authorization")] string authorizationHeader);
+        [Get("/home")]
+        Task<LandingDTO> GetAsync([Header("Authorization")] string authorizationHeader);
     }
 }

@@ -5,24 +5,20 @@ using System.Threading.Tasks;
 namespace DorvoRix.Features.Api.Login
 {
     /// <summary>
-    /// These calls declare no Authorization header, because sign-in comes first. The PIN is part of
-    /// the route, so it is escaped as a path segment.
+    /// Refit client for token issue and the one-time-code sign-in steps.
     /// </summary>
     public interface ILoginAPI
     {
-        /// <summary>
-        /// Exchanges credentials for a token.
-        /// </summary>
-        [Post("/connect/token")]
-        Task<DorvoRix.Models.Users.TokenResponse> TokenRequestAsync(DorvoRix.Models.Users.TokenRequest request);
-
-        [Post("/Users/VerifyOTP/{otp}")]
-        Task<DorvoRix.Models.Users.OtpLoginReturnModel> VerifyOtpRequestAsync(string otp);
+        [Post("/token")]
+        Task<TokenResponse> TokenRequestAsync([Body(BodySerializationMethod.Serialized)] TokenRequest request);
 
         /// <summary>
-        /// Asks for a one-time PIN to be sent.
+        /// GET endpoint, so Refit sends the code as a query parameter rather than a body.
         /// </summary>
-        [Post("/Users/RegisterUserLogin")]
-        Task<DorvoRix.Models.Users.OtpLoginReturnModel> OtpRequestAsync(RequestOtpModel request);
+        [Get("/api/login/LoginWithOtp")]
+        Task<OtpLoginReturnModel> VerifyOtpRequestAsync(string otp);
+
+        [Post("/api/login/RequestOtp")]
+        Task<OtpLoginReturnModel> OtpRequestAsync([Body(BodySerializationMethod.Serialized)]RequestOtpModel request);
     }
 }

@@ -1,5 +1,4 @@
 using DorvoRix.Models.DTOs;
-using DorvoRix.Models.Response;
 using Refit;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -7,13 +6,11 @@ using System.Threading.Tasks;
 namespace DorvoRix.Features.Api.Login
 {
     /// <summary>
-    /// Posts with no body; the user is identified only by the token, and the result is deserialised
-    /// as a list of profiles.
+    /// Refit client for the list of profiles, authorised by a caller-supplied header.
     /// </summary>
     public interface IProfilesAPI
     {
-        //Gateway/Users/GetProfiles
-        [Post("/Users/GetProfiles")]
+        [Get("/profiles")]
         Task<IEnumerable<ProfileDTO>> GetAsync([Header("Authorization")] string authorizationHeader);
     }
 }

@@ -5,12 +5,11 @@ using System.Threading.Tasks;
 namespace DorvoRix.Features.Api.Panic
 {
     /// <summary>
-    /// Declares no Authorization header; the caller reads the raw string response.
+    /// Sends a panic alert and returns the raw response body as a string.
     /// </summary>
     public interface IPanicAPI
     {
-        //Gateway/Panic/SendPanic
-        [Post("/Panic/SendPanic")]
-        Task<string> SendPanicAsync(PanicRequest panicRequest);
+        [Post("/panic")]
+        Task<string> SendPanicAsync([Body(BodySerializationMethod.Serialized)] PanicRequest panicRequest);
     }
 }

@@ -5,19 +5,20 @@ using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.Policy
 {
-    /// <summary>
-    /// Both methods call the same route.
-    /// </summary>
     public interface IPolicyAPI
     {
-        //Gateway/Policy/GetPolicyInformation
-        [Post("/Policy/GetPolicyInformation")]
-        Task<PolicyInformationDTO> GetPolicyInformationAsync(PolicyInformationRequestModel request);
+        
+        /// <summary>
+        /// No Authorization header parameter is declared, so these calls carry none.
+        /// </summary>
+        [Post("/BelviDorPanicAPI/getPolicyInformation")]
+        Task<PolicyInformationDTO> GetPolicyInformationAsync([Body(BodySerializationMethod.Serialized)] PolicyInformationRequestModel request);
 
         /// <summary>
-        /// Raw string variant, for when the caller wants the unparsed response body.
+        /// Same endpoint as above, returned as the raw body string for callers that parse it
+        /// themselves.
         /// </summary>
-        [Post("/Policy/GetPolicyInformation")]
-        Task<string> GetPolicyInformationAsyncString(PolicyInformationRequestModel request);
+        [Post("/BelviDorPanicAPI/getPolicyInformation")]
+        Task<string> GetPolicyInformationAsyncString([Body(BodySerializationMethod.Serialized)] PolicyInformationRequestModel request);
     }
 }

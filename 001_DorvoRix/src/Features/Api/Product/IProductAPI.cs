@@ -4,15 +4,13 @@ using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.Product
 {
-    /// <summary>
-    /// The token goes in the header; the request model, sent as the body, chooses the products.
-    /// </summary>
     public interface IProductAPI
     {
-        //Gateway/Product/GetTenantProductsList
-        [Post("/Product/GetTenantProductsList")]
-        Task<ProducstReturnModel> GetTenantProductsListAsync([Header("Authorization")] string authToken,
-                                                             [Body] SchemeProgrammeProductsRequestModel request);
-      
+        /// <summary>
+        /// A GET with a serialized body; the request model travels in the body, not the query
+        /// string.
+        /// </summary>
+        [Get("/api/SchemeProgrammes/Products")]
+        Task<ProducstReturnModel> GetTenantProductsListAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] SchemeProgrammeProductsRequestModel request);
     }
 }

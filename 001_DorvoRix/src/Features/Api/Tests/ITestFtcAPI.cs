@@ -1,31 +1,35 @@
 using DorvoRix.Models.Claims;
 using DorvoRix.Models.DTOs;
+using DorvoRix.Models.Policy;
 using Refit;
 using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.Tests
 {
     /// <summary>
-    /// Same contract as IFtcAPI, with the same routes and types, so it can be pointed at a
-    /// different base address.
+    /// Refit client for the fast-track claims test endpoints; no Authorization header is declared.
     /// </summary>
     public interface ITestFtcAPI
     {
-        //Gateway/Policy/GetPolicyInformation
-        [Post("/Policy/GetPolicyInformation")]
-        Task<PolicyInformationDTO> GetPolicyInformationAsync(DorvoRix.Models.Policy.PolicyInformationRequestModel request);
+        
+        [Post("/FastTrackClaimsTestApi/getPolicyInformation")]
+        Task<PolicyInformationDTO> GetPolicyInformationAsync([Body(BodySerializationMethod.Serialized)] PolicyInformationRequestModel request);
 
-        //Gateway/FastTrack/FastTrackWindscreen
-        [Post("/FastTrack/FastTrackWindscreen")]
-        Task<FastTrackResponseDTO> ProcessFastTrackWindscreenAsync(ProcessFastTrackWindscreenRequest request);
+        /// <summary>
+        /// Windscreen and geyser claims use separate request types but share one response type.
+        /// </summary>
+        [Post("/FastTrackClaimsTestApi/processFastTrackWindscreen")]
+        Task<FastTrackResponseDTO> ProcessFastTrackWindscreenAsync([Body(BodySerializationMethod.Serialized)] ProcessFastTrackWindscreenRequest request);
 
-        //Gateway/FastTrack/FastTrackGeyser
-        [Post("/FastTrack/FastTrackGeyser")]
-        Task<FastTrackResponseDTO> ProcessFastTrackGeyserAsync(ProcessFastTrackGeyserRequest request);
+        [Post("/FastTrackClaimsTestApi/processFastTrackGeyser")]
+        Task<FastTrackResponseDTO> ProcessFastTrackGeyserAsync([Body(BodySerializationMethod.Serialized)] ProcessFastTrackGeyserRequest request);
+        
 
-        //Gateway/Policy/DeletePolicyInformation
-        [Post("/Policy/DeletePolicyInformation")]
-        Task<PolicyInformationDTO> DeletePolicyInformationAsync(DorvoRix.Models.Policy.PolicyInformationRequestModel request);
 
+        /// <summary>
+        /// Takes the same request model as the policy lookup and returns policy information.
+        /// </summary>
+        [Post("/FastTrackClaimsTestApi/deleteFastTrackMemberPolicy")]
+        Task<PolicyInformationDTO> DeletePolicyInformationAsync([Body(BodySerializationMethod.Serialized)] PolicyInformationRequestModel request);
     }
 }

@@ -2,76 +2,75 @@ using DorvoRix.Models.DTOs;
 using DorvoRix.Models.Profile;
 using DorvoRix.Models.Users;
 using Refit;
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace DorvoRix.Features.Api.Users
 {
     /// <summary>
-    /// Most calls send the token unchanged as the Authorization header. The two image uploads
-    /// declare none.
+    /// Most calls take the full Authorization header value; the avatar uploads declare none.
     /// </summary>
     public interface IUserAPI
     {
-        [Post("/Users/GetDriversLicenses")]
-        Task<DriverLicensesList> GetDriversLicensesAsync([Header("Authorization")] string authToken,
-                                                         [Body] LicensesRequestModel request);
+        /// <summary>
+        /// Driver licences use a different route prefix from the other user endpoints here.
+        /// </summary>
+        [Post("/api/HaloAPI/UserDriversLicenses")]
+        Task<DriverLicensesList> GetDriversLicensesAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] LicensesRequestModel request);
 
-        [Post("/Users/GetVehicleLicenses")]
-        Task<VehicleLicensesList> GetVehicleLicensesAsync([Header("Authorization")] string authToken,
-                                                          [Body] LicensesRequestModel request);
+        [Post("/api/users/UserVehicleLicenses")]
+        Task<VehicleLicensesList> GetVehicleLicensesAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] LicensesRequestModel request);
 
         /// <summary>
-        /// Typed as object, so Newtonsoft gives back a JToken that the caller has to inspect.
+        /// Returns an untyped object, so callers must cast or deserialize it themselves.
         /// </summary>
-        [Post("/Users/GetLicenses")]
-        Task<object> GetLicensesAsync([Header("Authorization")] string authToken,
-                                      [Body] LicensesRequestModel request);
-
+        [Post("/api/users/Licenses")]
+        Task<Object> GetLicensesAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] LicensesRequestModel request);
 
         /// <summary>
-        /// The id is a route segment. This is a POST, not a DELETE.
+        /// The route has an {id} placeholder, but id is marked as a query parameter.
         /// </summary>
-        [Post("/Users/DeleteLicense/{id}")]
-        Task<bool> DeleteLicensesAsync([Header("Authorization")] string authToken,
-                                       int id);
+        [Post("/api/users/DeleteLicense/{id}")]
+        Task<Boolean> DeleteLicensesAsync([Header("Authorization")] string authToken, [Query] int id);
+
+        [Post("/api/users/UpdateUserAvartar")]         
+        Task<string> UpdateUserProfileImageAsync( [Body(BodySerializationMethod.Serialized)] UpdateProfilePhotoRequest request);
 
         /// <summary>
-        /// Marked as multipart, but the body is declared URL-encoded. Check how Refit sends this
-        /// before changing the model.
+        /// The route has a {userId} placeholder, but userId is marked as a query parameter.
         /// </summary>
-        [Multipart]
-        [Post("/Users/UpdateUserProfileImage")]
-        Task<string> UpdateUserProfileImageAsync([Body(BodySerializationMethod.UrlEncoded)] UpdateProfilePhotoRequest request);
+        [Post("/api/users/GetUserById/{userId}")]
+        Task<UserModelDto> GetUserInfoAsync([Header("Authorization")] string authToken, [Query] int userId);
 
-        [Get("/Users/GetUserInfo/{userId}")]
-        Task<DorvoRix.Models.DTOs.UserModelDto> GetUserInfoAsync([Header("Authorization")] string authToken, int userId);
-
-        [Post("/Users/UpdateUserInfo")]
-        Task<string> UpdateUserInfoAsync([Header("Authorization")] string authToken, [Body] UserUpdateModelDto request);
+        [Post("/api/users/EditUser")]
+        Task<string> UpdateUserInfoAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] UserUpdateModelDto request );
 
         /// <summary>
-        /// Overloaded with the POST below; the arguments chosen decide between a GET by route id
-        /// and a POST with a request body.
+        /// This overload fetches dependants by user ID with GET.
         /// </summary>
-        [Get("/Users/GetDependantInfoList/{userId}")]
-        Task<List<UserModelDto>> GetDependantInfoListAsync([Header("Authorization")] string authToken, int userId);
-
-        [Post("/Users/GetDependantInfoList")]
-        Task<List<UserModelDto>> GetDependantInfoListAsync([Header("Authorization")] string authToken, [Body] DependantRequest request);
+        [Get("/api/users/Dependants/{userId}")]
+        Task<List<UserModelDto>> GetDependantInfoListAsync([Header("Authorization")] string authToken, [Query] int userId);
 
         /// <summary>
-        /// Add and Update both send DependantModel; which one is used depends on which endpoint is
-        /// called.
+        /// This overload posts a request model instead; both overloads return the same list type.
         /// </summary>
-        [Post("/Users/AddDependantInfo")]
-        Task<string> AddDependantInfoAsync([Header("Authorization")] string authToken, [Body] DependantModel request);
+        [Post("/api/users/Dependants")]
+        Task<List<UserModelDto>> GetDependantInfoListAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] DependantRequest request);
 
-        [Post("/Users/UpdateDependantInfo")]
-        Task<string> UpdateDependantInfoAsync([Header("Authorization")] string authToken, [Body] DependantModel request);
+        [Post("/api/users/Dependants/Add")]
+        Task<string> AddDependantInfoAsync([Header("Authorization")] string authToken,  [Body(BodySerializationMethod.Serialized)] DependantModel request);
 
-        [Multipart]
-        [Post("/Users/UpdateDependantProfileImage")]
-        Task<string> UpdateDependantProfileImageAsync([Body(BodySerializationMethod.UrlEncoded)] UpdateProfilePhotoRequest request);
+        [Post("/api/users/Dependants/Update")]
+        Task<string> UpdateDependantInfoAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] DependantModel request);
+
+        /// <summary>
+        /// Same route as the user avatar update; dependant and user photos share one endpoint.
+        /// </summary>
+        [Post("/api/users/UpdateUserAvartar")]
+        Task<string> UpdateDependantProfileImageAsync([Body(BodySerializationMethod.Serialized)] UpdateProfilePhotoRequest request);
+
     }
+
+   
 }

@@ -11,5 +11,6 @@ namespace DorvoRix.Views.Panic.Templates
             // Loads the XAML-defined styles; without it this dictionary stays empty.
             InitializeComponent();
         }
+
     }
 }

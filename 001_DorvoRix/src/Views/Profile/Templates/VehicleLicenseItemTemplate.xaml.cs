@@ -6,7 +6,7 @@ using DorvoRix.Extensions;
 namespace DorvoRix.Views.Profile.Templates
 {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
-	public partial class VehicleLicenseItemTemplate : Grid
+	public partial class VehicleLicenseItemTemplate : ViewCell
 	{
 		/// <summary>
 		/// Layout and bindings come from the compiled XAML; each list item gets a fresh instance.
