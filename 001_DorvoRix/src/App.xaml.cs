@@ -122,6 +122,8 @@ namespace DorvoRix
             DependencyService.Register<ApiGatewayService>();
             DependencyService.Register<ClaimService>();
             DependencyService.Register<UserService>();
+            DependencyService.Register<Features.Logging.ILoggingService, Features.Logging.LoggingService>();
+            DependencyService.Register<Features.Location.IGeolocationService, Features.Location.GeolocationService>();
         }
 
         internal static ShellSection GetShellSection(Element element)

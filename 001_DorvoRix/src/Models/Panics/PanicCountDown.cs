@@ -1,6 +1,4 @@
 using System;
-using DorvoRix.Utilities;
-using DorvoRix.Views.Claims.Models;
 using Xamarin.Forms;
 
 namespace DorvoRix.Models.Panics

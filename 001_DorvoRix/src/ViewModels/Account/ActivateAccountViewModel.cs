@@ -1,14 +1,6 @@
 using System;
-using DorvoRix.Enums;
-using DorvoRix.Factories.ModelFactories.Common;
 using DorvoRix.Framework;
 using DorvoRix.Models.Users;
-using DorvoRix.Resources.Resx;
-using DorvoRix.Services.KeyValue;
-using DorvoRix.Services.Plugin;
-using DorvoRix.Services.Users;
-using DorvoRix.Validators;
-using DorvoRix.Views.Main;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using static System.Convert;

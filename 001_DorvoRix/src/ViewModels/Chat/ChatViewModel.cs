@@ -1,4 +1,3 @@
-using DorvoRix.Controls.Chats;
 using DorvoRix.Models.Chat;
 using System;
 using Xamarin.Forms;

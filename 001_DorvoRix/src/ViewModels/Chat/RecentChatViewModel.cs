@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
 
 
 namespace DorvoRix.ViewModels.Chat
@@ -25,6 +26,8 @@ namespace DorvoRix.ViewModels.Chat
 
         public ObservableCollection<ChatDetail> ChatItems { get; }
         public Command LoadChatsCommand { get; }
+        string searchText;
+        public string SearchText { get => searchText; set => SetProperty(ref searchText, value); }
 
         private ICommand chatSelectedCommand;
         private Command makeVoiceCallCommand;

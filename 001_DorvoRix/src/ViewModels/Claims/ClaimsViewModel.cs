@@ -3,7 +3,6 @@ using Xamarin.Forms.Internals;
 using Xamarin.Essentials;
 using System;
 using System.Threading.Tasks;
-using DorvoRix.Helper;
 
 namespace DorvoRix.ViewModels.Claims
 {
@@ -38,6 +37,7 @@ namespace DorvoRix.ViewModels.Claims
             GoToSelfServiceCommand = new Command(SelfServiceOTPRequestClicked);
             GotoNewFastTrackClaimPageCommand = new Command(NewFastTrackPageRequestClicked);
             NatisLinkCommand = new Command(NatisLink_Clicked);
+            DHAeHomeLinkCommand = new Command(async () => await OpenBrowser(new Uri(AppSettingsManager.Settings["DHAeHomeLink"])));
             // Convert.ToBoolean accepts only "True" or "False" in any letter case; any other text
             // throws FormatException here and the screen fails to build. A null value gives false.
             HasNatisLink = Convert.ToBoolean(AppSettingsManager.Settings["DisplayNatisLinks"]);
@@ -147,6 +147,7 @@ namespace DorvoRix.ViewModels.Claims
         public Command NatisLinkCommand { get => ctx; set { if (object.Equals(ctx, value)) return; ctx = value; OnPropertyChanged(); } }
 
         Command ctx;
+        public Command DHAeHomeLinkCommand { get; set; }
 
         public Command FinesLinkCommand { get => cty; set { if (object.Equals(cty, value)) return; cty = value; OnPropertyChanged(); } }
         

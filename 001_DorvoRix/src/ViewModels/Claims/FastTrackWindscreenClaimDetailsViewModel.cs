@@ -15,7 +15,6 @@ using DorvoRix.Framework.Validators.Rules;
 using DorvoRix.Helpers;
 using DorvoRix.Models.Claims;
 using DorvoRix.Models.Common;
-using DorvoRix.Models.Credentials;
 using DorvoRix.Models.DTOs;
 using DorvoRix.Models.Policy;
 using DorvoRix.Models.Profile;

@@ -10,12 +10,11 @@ using DorvoRix.Models.Products;
 using DorvoRix.Models.Home;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
-using DorvoRix.Features.Services;
 using Newtonsoft.Json;
 using DorvoRix.Features.Settings;
-using DorvoRix.Features.Products.WebProxy;
 using System.Windows.Input;
 using System.IdentityModel.Tokens.Jwt;
+using ItemTappedEventArgs = Syncfusion.ListView.XForms.ItemTappedEventArgs;
 
 namespace DorvoRix.ViewModels.Home
 {

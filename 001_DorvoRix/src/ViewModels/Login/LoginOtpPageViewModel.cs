@@ -1,4 +1,3 @@
-using ACR.Framework;
 using Boxed.Mapping;
 using DorvoRix.Features.Settings;
 using DorvoRix.Framework;
@@ -6,7 +5,6 @@ using DorvoRix.Helpers;
 using DorvoRix.Models.DTOs;
 using DorvoRix.Models.Profile;
 using DorvoRix.Models.Users;
-using DpEmployeeLive.Columns;
 using OTPControl;
 using System;
 using Xamarin.Forms;

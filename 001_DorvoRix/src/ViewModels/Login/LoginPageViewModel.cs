@@ -1,4 +1,3 @@
-using DorvoRix.Features.Services;
 using DorvoRix.Framework;
 using DorvoRix.Helpers;
 using FFImageLoading;
@@ -9,8 +8,6 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using DorvoRix.ViewModels.SettingsPage;
-using DpEmployeeLive.Columns;
 
 namespace DorvoRix.ViewModels.Login
 {

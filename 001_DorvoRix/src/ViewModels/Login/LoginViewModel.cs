@@ -1,4 +1,3 @@
-using ACR.Framework;
 using DorvoRix.Framework;
 using DorvoRix.Helpers;
 using FFImageLoading;
@@ -12,10 +11,8 @@ using Xamarin.Forms;
 using Boxed.Mapping;
 using DorvoRix.Models.DTOs;
 using DorvoRix.Models.Users;
-using DorvoRix.Models.Members;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using DorvoRix.Features.Users.WebProxy;
 using DorvoRix.Features.Settings;
 using System.Windows.Input;
 

@@ -36,6 +36,7 @@ namespace DorvoRix.ViewModels.Menus
         public Command NatisLinkCommand { get; set; }
         public Command DHAeHomeLinkCommand { get; set; }
         public Command FinesLinkCommand { get; set; }
+        public bool HasNatisLink { get; } = Convert.ToBoolean(AppSettingsManager.Settings["DisplayNatisLinks"]);
 
         private async void TentyFourHourAssistServicesClicked(object obj)
         {

@@ -6,7 +6,6 @@ using DorvoRix.Models.Panics;
 using DorvoRix.Features.Logging;
 using DorvoRix.Framework;
 using DorvoRix.Models.Common;
-using DorvoRix.Models.Logging;
 using System;
 using DorvoRix.ViewModels;
 using DorvoRix.Helpers;

@@ -100,7 +100,7 @@ namespace DorvoRix.ViewModels.Password
 
             // A relative route, so the activation page is pushed on top of this one and back
             // returns here.
-            await Shell.Current.GoToAsync( nameof(Views.Password.ActivateAccountPage)) ;
+            await Shell.Current.GoToAsync( nameof(Views.Account.ActivateAccountPage)) ;
         }
         private async void CancelClicked( object obj )
         {

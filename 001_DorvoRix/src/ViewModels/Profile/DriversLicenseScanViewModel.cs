@@ -7,7 +7,6 @@ using DorvoRix.Features.Logging;
 using DorvoRix.Framework;
 using DorvoRix.Helpers;
 using DorvoRix.Models.DTOs;
-using DorvoRix.Services.Http;
 using Newtonsoft.Json;
 using Plugin.DeviceInfo;
 using Syncfusion.ListView.XForms;

@@ -5,7 +5,6 @@ using DorvoRix.Framework.Validators;
 using DorvoRix.Framework.Validators.Rules;
 using DorvoRix.Helpers;
 using DorvoRix.Models.DTOs;
-using DorvoRix.Services.Users;
 
 using Newtonsoft.Json;
 

@@ -1,8 +1,5 @@
 using DorvoRix.Features.Api.Users;
 using DorvoRix.Features.Logging;
-using DorvoRix.Features.Models.DTOs;
-using DorvoRix.Features.ViewModels;
-using DorvoRix.Features.Views;
 using DorvoRix.Framework;
 using DorvoRix.Models.DTOs;
 using DorvoRix.ViewModels;
@@ -395,7 +392,7 @@ namespace DorvoRix.ViewModels.Profile
             // Falls back to 0 when no UserId has been stored.
             int userId = Preferences.Get("UserId", 0);
 
-            VehicleLicensesList licensesList = await _userService.GetVehicleLicenses(userId: userId, searchKeyWord: 0);
+            VehicleLicensesList licensesList = await _userService.GetVehicleLicenses(userId: userId, dependantId: 0);
 
             ObservableCollection<VehicleLicenseDTO> licenses = new ObservableCollection<VehicleLicenseDTO>();
             foreach (var license in licensesList.VehicleLicenses)

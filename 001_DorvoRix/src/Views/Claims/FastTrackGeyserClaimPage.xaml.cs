@@ -14,6 +14,22 @@ namespace DorvoRix.Views.Claims {
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class FastTrackGeyserClaimPage : ContentPage {
 		/// <summary>
+		/// The view model is declared in the XAML; every field binds there.
+		/// </summary>
+		public FastTrackGeyserClaimPage() {
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// Fills the form from the stored profile and the member's policy on every appearance.
+		/// </summary>
+		protected override async void OnAppearing() {
+			base.OnAppearing();
+			if (BindingContext is FastTrackGeyserClaimDetailsViewModel viewModel)
+				await viewModel.LoadAsync();
+		}
+
+		/// <summary>
 		/// Loads the page's XAML at runtime and then binds each named element to its field. The
 		/// lookups must come after LoadFromXaml, because the name scope they search is only filled
 		/// once the XAML has been loaded.

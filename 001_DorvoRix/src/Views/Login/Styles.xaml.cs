@@ -1,11 +1,10 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
-
-// The styles are written in C# only, so a ResourceDictionary Source="Styles.xaml" resolves to this class.
-[assembly: XamlResourceId("DorvoRix.Views.Login.Styles.xaml", "Views/Login/Styles.xaml", typeof(DorvoRix.Views.Login.Styles))]
 
 namespace DorvoRix.Views.Login
 {
+    [Preserve(AllMembers = true)]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Styles : ResourceDictionary
     {
@@ -14,7 +13,8 @@ namespace DorvoRix.Views.Login
         /// </summary>
         public Styles()
         {
-
+            // Loads the styles that the login pages and entries look up.
+            InitializeComponent();
         }
     }
 }

@@ -9,6 +9,16 @@ namespace DorvoRix.Views.Profile
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DependantDetailsAddPage : ContentPage
     {
+        /// <summary>
+        /// The view model is set before navigation completes, so the "model" query (the new
+        /// dependant with its main member) reaches it. Every field binds in the XAML.
+        /// </summary>
+        public DependantDetailsAddPage()
+        {
+            InitializeComponent();
+            BindingContext = new DependantProfileViewModel();
+        }
+
         #region Validation
 
         /// <summary>

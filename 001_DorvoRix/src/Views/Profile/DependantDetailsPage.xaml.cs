@@ -1,3 +1,4 @@
+using DorvoRix.ViewModels.Profile;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -6,13 +7,27 @@ namespace DorvoRix.Views.Profile
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DependantDetailsPage : ContentPage
     {
+        private readonly DependantProfileViewModel _viewModel;
+
         /// <summary>
-        /// Page is built only from XAML; no BindingContext is set here.
+        /// The view model is set before navigation completes, so the "model" query (the tapped
+        /// dependant) reaches it.
         /// </summary>
         public DependantDetailsPage()
         {
             // Loads the compiled XAML; named elements are null until this runs.
             InitializeComponent();
+            BindingContext = _viewModel = new DependantProfileViewModel();
+        }
+
+        /// <summary>
+        /// Shows the dependant passed in; skipped while none was passed.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            if (_viewModel.DependantProfile != null)
+                await _viewModel.LoadAsync();
         }
     }
 }

@@ -68,6 +68,30 @@ namespace DorvoRix.Views.Profile
 
        
 
+        /// <summary>
+        /// The header's back arrow leaves the scan page.
+        /// </summary>
+        async void BackButton_Tapped(object sender, EventArgs e)
+        {
+            await Shell.Current.GoToAsync("..");
+        }
+
+        /// <summary>
+        /// The back arrow over the camera returns to the capture state and reloads the list.
+        /// </summary>
+        void BackFromCameraButton_Tapped(object sender, EventArgs e)
+        {
+            _viewModel.OnGoBackToDocHome.Execute(null);
+        }
+
+        /// <summary>
+        /// The capture button takes the picture as TakePhoto_Clicked does.
+        /// </summary>
+        void CaptureBtn_OnClick(object sender, EventArgs e)
+        {
+            TakePhoto_Clicked(sender, e);
+        }
+
         async Task<string> LoadPhotoAsync(FileResult photo)
         {
 

@@ -2,11 +2,35 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using DorvoRix.Controls;
+using DorvoRix.ViewModels.Profile;
 
 namespace DorvoRix.Views.Profile
 {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfileDetailsEditPage : ContentPage
     {
+        private readonly ProfileDetailsViewModel _viewModel;
+
+        /// <summary>
+        /// The view model is set before navigation completes, so the "UserID" query reaches it
+        /// and loads the stored profile.
+        /// </summary>
+        public ProfileDetailsEditPage()
+        {
+            InitializeComponent();
+            BindingContext = _viewModel = new ProfileDetailsViewModel();
+        }
+
+        /// <summary>
+        /// Copies the stored profile into the form; skipped while no profile is stored.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            if (_viewModel.UserProfile != null)
+                await _viewModel.LoadAsync();
+        }
+
         #region Members
 
         [System.CodeDom.Compiler.GeneratedCode("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]

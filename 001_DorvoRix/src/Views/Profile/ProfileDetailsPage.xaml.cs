@@ -12,6 +12,32 @@ namespace DorvoRix.Views.Profile
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ProfileDetailsPage : ContentPage
     {
+        private CachedImage ProfileHeaderImage;
+        private Image picture;
+        private Label ProfileEditLabel;
+
+        private readonly ViewModels.Profile.ProfileDetailsViewModel _viewModel;
+
+        /// <summary>
+        /// The view model is set before navigation completes, so the "UserID" query reaches it
+        /// and loads the stored profile.
+        /// </summary>
+        public ProfileDetailsPage()
+        {
+            InitializeComponent();
+            BindingContext = _viewModel = new ViewModels.Profile.ProfileDetailsViewModel();
+        }
+
+        /// <summary>
+        /// Copies the stored profile into the detail rows; skipped while no profile is stored.
+        /// </summary>
+        protected override async void OnAppearing()
+        {
+            base.OnAppearing();
+            if (_viewModel.UserProfile != null)
+                await _viewModel.LoadAsync();
+        }
+
         /// <summary>
         /// The resource dictionaries are filled before any GetStaticResource call below, since
         /// those lookups would otherwise miss the ProfileStyles entries.

@@ -361,6 +361,20 @@ namespace DorvoRix.Views.Profile
             Content = new ScrollView { Content = pageLayout };
         }
 
+        private SfButton SkipButton;
+        private SfBusyIndicator busyindicator;
+
+        /// <summary>
+        /// The runtime path of InitializeComponent, taken only when a XAML for this page can be
+        /// provided at run time: it loads that XAML and looks up the two named elements.
+        /// </summary>
+        private void __InitComponentRuntime()
+        {
+            global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(VehicleLicenseScan));
+            SkipButton = global::Xamarin.Forms.NameScopeExtensions.FindByName<SfButton>(this, "SkipButton");
+            busyindicator = global::Xamarin.Forms.NameScopeExtensions.FindByName<SfBusyIndicator>(this, "busyindicator");
+        }
+
         private Style FindStyle(string key)
         {
             if (Resources.TryGetValue(key, out var value))

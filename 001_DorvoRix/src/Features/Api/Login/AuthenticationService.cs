@@ -40,7 +40,7 @@ namespace DorvoRix.Features.Api.Login
         /// A null OTP result maps to "Invalid login". Exceptions come back as the message, never
         /// thrown.
         /// </summary>
-        public async Task<(bool IsSuccess, string ErrorMessgae)> OtpLogInRequestAsync(string username)
+        public async Task<(bool IsSuccessful, string ErrorMessage)> OtpLogInRequestAsync(string username)
         {
             try
             {

@@ -13,6 +13,6 @@ namespace DorvoRix.Features.Api.Panic
         /// <summary>
         /// The boolean reports the outcome instead of throwing, and the token allows cancelling.
         /// </summary>
-        Task<bool> TrySendPanicAsync(Location location, ProductModel productModel, CancellationToken ct);
+        Task<bool> TrySendPanicAsync(Xamarin.Essentials.Location location, ProductModel productModel, CancellationToken ct);
     }
 }
