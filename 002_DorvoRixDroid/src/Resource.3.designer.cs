@@ -8,7 +8,6 @@ namespace DorvoRix.Droid {
 	///  aapt tool from the resource data it found.  It
 	///  should not be modified by hand.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource {
 		public partial class Styleable {
 			

@@ -26,10 +26,14 @@ namespace Syncfusion.Licensing
         static bool posted;
         static bool shown;
 
+        // Each start of the app registers again, and each start shows the notice once.
         internal static void Refuse()
         {
             lock (Gate)
+            {
                 refused = true;
+                shown = false;
+            }
         }
 
         /// <summary>Called by every control's constructor.</summary>
