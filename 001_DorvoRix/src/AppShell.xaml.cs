@@ -30,10 +30,10 @@ namespace DorvoRix
             BindingContext = new ShellViewModel();
             InitializeComponent();
             RegisterAllRoutes();
-            // These run on the thread pool so the constructor returns without waiting for
-            // preferences or navigation.
-            Task.Run(() => this.StayLoggedIn());
-            Task.Run(() => this.AppVersionCheck());
+            // These run on the main thread after the constructor returns, since navigation must
+            // run there and Shell.Current is set only once the shell is the main page.
+            Device.BeginInvokeOnMainThread(() => this.StayLoggedIn());
+            Device.BeginInvokeOnMainThread(() => this.AppVersionCheck());
         }
 
         /// <summary>

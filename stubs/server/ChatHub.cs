@@ -22,6 +22,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 
 namespace DorvoRix.Server
 {
@@ -53,7 +54,7 @@ namespace DorvoRix.Server
 
         public static void Map(WebApplication app)
         {
-            app.Map("/HaloCallCentre/mobilechatendpoint/M{memberId:int}", async (HttpContext context, int memberId, ServerState state, ChatHub hub) =>
+            app.Map("/HaloCallCentre/mobilechatendpoint/M{memberId:int}", async (HttpContext context, int memberId, ServerState state, ChatHub hub, IHostApplicationLifetime lifetime) =>
             {
                 if (!context.WebSockets.IsWebSocketRequest)
                 {
@@ -67,7 +68,9 @@ namespace DorvoRix.Server
                     return;
                 }
                 using var socket = await context.WebSockets.AcceptWebSocketAsync();
-                await hub.RunAsync(memberId, socket, context.RequestAborted);
+                // A server that stops closes its chat sockets rather than waiting for the members to hang up.
+                using var ended = CancellationTokenSource.CreateLinkedTokenSource(context.RequestAborted, lifetime.ApplicationStopping);
+                await hub.RunAsync(memberId, socket, ended.Token);
             });
 
             // The call centre's agent: the member's open sessions and messages, a reply, the end of a session.

@@ -66,8 +66,20 @@ namespace DorvoRix.Tests
             See("Enter OTP");
             var member = State.FindByKeyword(keyword);
             Type("OtpControlName", State.LastOtpFor(member.Id));
+            var home = ArrivesHome();
             Tap("Login");
             See("Welcome " + name);
+            // The welcome shows a moment before the shell has finished its way to HomePage; a touch in between
+            // would be lost to that navigation.
+            Assert.True(Phone.RunUntil(home, Patience), "the shell did not arrive on HomePage");
+        }
+
+        /// <summary>Tells from now on whether the shell has arrived on HomePage.</summary>
+        public static Func<bool> ArrivesHome()
+        {
+            var arrived = false;
+            Shell.Current.Navigated += (sender, e) => arrived |= e.Current.Location.OriginalString == "//HomePage";
+            return () => arrived;
         }
 
         /// <summary>The element shown on the current page whose x:Name is the name given.</summary>

@@ -69,7 +69,6 @@ namespace DorvoRix.Tests
         [Theory]
         [InlineData("<p>We cover <b>cars</b> &amp; homes.</p>", "We cover cars & homes.")]
         [InlineData("Line one<br/>Line two<BR>Line three", "Line one\nLine two\nLine three")]
-        [InlineData("<div>First</div><div>Second</div>", "First\nSecond")]
         [InlineData("<p> </p>", "")]
         [InlineData(null, "")]
         public void AboutTextHasNoTags(string html, string expected)

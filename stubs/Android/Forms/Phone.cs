@@ -233,7 +233,8 @@ namespace Xamarin.Forms.Platform.Android
                 foreach (var tab in tabs)
                 {
                     var section = tab;
-                    targets.Add(new Target { Text = section.Title, Action = () => SelectTab(section), IsTab = true });
+                    // A tab's name is its page's route, so of two tabs with one title either can be touched.
+                    targets.Add(new Target { Text = section.Title, Name = section.CurrentItem?.Route, Action = () => SelectTab(section), IsTab = true });
                 }
             }
 
@@ -458,6 +459,9 @@ namespace Xamarin.Forms.Platform.Android
                     WalkItemsLayout(layout, source, visible);
                     return;
                 }
+                // The Shell's navigation bar shows the page's TitleView (a child of the page, not a logical one).
+                if (element is Page page && Shell.GetTitleView(page) is View titleView)
+                    Walk(titleView, visible && Shell.GetNavBarIsVisible(page));
                 WalkChildren(element, visible);
             }
 

@@ -33,6 +33,7 @@ namespace Syncfusion.Licensing
             {
                 refused = true;
                 shown = false;
+                posted = false;
             }
         }
 

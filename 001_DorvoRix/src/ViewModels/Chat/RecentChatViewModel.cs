@@ -262,7 +262,7 @@ namespace DorvoRix.ViewModels.Chat
             int depandantid = 0;
             if (Preferences.Get("isDependant", false))
             {
-                depandantid = Convert.ToInt32(Preferences.Get("DependantId", "0"));
+                depandantid = Convert.ToInt32(Preferences.Get("DependantId", 0));
                 memberId = 0;
             }
 

@@ -201,6 +201,9 @@ namespace DorvoRix.ViewModels.Claims
                 {
                     _selectedVehicle = value;
                     OnPropertyChanged();
+                    MakeAndModel.Value = value?.MakeAndModel.Value;
+                    RegNumber.Value = value?.RegNumber.Value;
+                    VinNumber.Value = value?.VinNumber.Value;
                 }
             }
         }
@@ -558,12 +561,11 @@ namespace DorvoRix.ViewModels.Claims
             string policyAdminSystem = AppSettingsManager.Settings["PolicyAdminSystem"];
 
             // A request names exactly one holder. For a dependant, MemberId is forced to 0 and
-            // DependantId is sent; otherwise DependantId stays 0. The flag is stored as text and
-            // matched case-sensitively against "True".
+            // DependantId is sent; otherwise DependantId stays 0.
             var memberId = Preferences.Get("UserId", 0);
             int depandantid = 0;
-            var IsDependant = Preferences.Get("isDependant", "False");
-            if (IsDependant == "True")
+            var IsDependant = Preferences.Get("isDependant", false);
+            if (IsDependant)
             {
                 depandantid = Preferences.Get("DependantId", 0);
                 memberId = 0;

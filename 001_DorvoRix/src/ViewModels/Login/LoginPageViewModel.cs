@@ -109,8 +109,8 @@ namespace DorvoRix.ViewModels.Login
 
         private async void OnWalkthroughClicked(object obj)
         {
-            // Relative route, so the walkthrough is pushed and Back returns to login.
-            await Shell.Current.GoToAsync($"WalkThroughPage");
+            // The walkthrough is a shell element (its own TabBar), so its route is absolute.
+            await Shell.Current.GoToAsync($"//WalkThroughPage");
         }
 
         public Command LoginCommand

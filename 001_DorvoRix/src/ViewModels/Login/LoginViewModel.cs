@@ -124,8 +124,11 @@ namespace DorvoRix.ViewModels.Login
 
             if (result.Item1)
             {
-                // On success, busy and disabled state are left as set; the view moves to the OTP
-                // page without restoring them.
+                // The button is restored before the view moves to the OTP page, since a wrong code
+                // returns to this page.
+                LoginButtonText = "Request OTP";
+                this.IsBusy = false;
+                this.IsEnabled = true;
                 await Shell.Current.GoToAsync($"LoginOtpPage");
                 return;
             }

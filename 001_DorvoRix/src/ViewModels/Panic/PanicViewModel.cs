@@ -167,10 +167,10 @@ namespace DorvoRix.ViewModels.Panic
         {
             var msg = new MessageDTO
             {
-                Name = Preferences.Get("UserId", "Member"),
+                Name = Preferences.Get("UserId", 0).ToString(),
                 MessagDateTime = DateTime.Now,
                 Text = message,
-                UserId = Preferences.Get("UserId", "Member"),
+                UserId = Preferences.Get("UserId", 0).ToString(),
             };
             
             var serialisedMessage = JsonConvert.SerializeObject(msg);

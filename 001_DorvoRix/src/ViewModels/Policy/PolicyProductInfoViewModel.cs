@@ -49,9 +49,7 @@ namespace DorvoRix.ViewModels.Policy
         {
             get
             {
-                // Prefixes App.BaseImageUrl on read, and the constructor already prefixed it on
-                // write, so the returned path carries the prefix twice.
-                return  App.BaseImageUrl +  headerImagePath;
+                return headerImagePath;
             }
              set
             {
@@ -65,7 +63,7 @@ namespace DorvoRix.ViewModels.Policy
         {
             get
             {
-                return App.BaseImageUrl + backgroundImage;
+                return backgroundImage;
             }
             set
             {

@@ -152,7 +152,7 @@ namespace DorvoRix.ViewModels.Policy
             if ( policyProduct == null )
                 return;
             // This will push the policy product details Page onto the navigation stack
-            await Shell.Current.GoToAsync($"{nameof(DorvoRix.Views.Policy.PolicyProductInfoPage)}" + $"?{nameof(PolicyProductInfoViewModel)}={policyProduct}" );
+            await Shell.Current.GoToAsync($"{nameof(DorvoRix.Views.Policy.PolicyProductInfoPage)}" + $"?model={Uri.EscapeDataString( JsonConvert.SerializeObject( policyProduct ) )}" );
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace DorvoRix.ViewModels.Policy
             TialPolicyModel policyProductModel = item.ItemData as TialPolicyModel;
             if ( policyProductModel == null )
                 return;
-            await Shell.Current.GoToAsync($"{nameof(Views.Policy.PolicyProductInfoPage)}" + $"?{nameof(PolicyProductInfoViewModel)}={policyProductModel}" );
+            await Shell.Current.GoToAsync($"{nameof(Views.Policy.PolicyProductInfoPage)}" + $"?model={Uri.EscapeDataString( JsonConvert.SerializeObject( policyProductModel ) )}" );
         }
         private async void PolicyInformationClicked( object obj )
         {
@@ -183,20 +183,18 @@ namespace DorvoRix.ViewModels.Policy
 
         /// <summary>
         /// A dependant is looked up by DependantId with MemberId forced to 0; otherwise MemberId
-        /// comes from UserId and DependantId stays 0. Missing preferences default to "0".
+        /// comes from UserId and DependantId stays 0. Missing preferences default to 0.
         /// </summary>
         async Task<PolicyView> GetPolicyView()
         {
             var policyAdminSystem = AppSettingsManager.Settings["PolicyAdminSystem"];
-            // Convert.ToInt32 throws if the stored UserId is not numeric, and LoadPolicyView
-            // swallows that error.
-            int memberId = Convert.ToInt32(Preferences.Get("UserId", "0" ));
+            int memberId = Convert.ToInt32(Preferences.Get("UserId", 0 ));
 
             int depandantid = 0;
             // Check if its a dependant
             if ( Convert.ToBoolean( Preferences.Get( "isDependant", false) ) == true)
             {
-                depandantid = Convert.ToInt32(Preferences.Get("DependantId", "0"));
+                depandantid = Convert.ToInt32(Preferences.Get("DependantId", 0));
                 memberId    = 0;
             }
             var policyViewRequest = new PolicyViewRequestModel();

@@ -460,6 +460,8 @@ namespace DorvoRix.ViewModels.Profile
             // stays disabled.
             if (response == "Success")
             {
+                // The cached dependant list is cleared, so the new dependant is loaded with it.
+                Preferences.Set("DependantList", "");
                 IsBusy = false;
                 IsEnabled = true;
                 ProfileAddButtonText = "Add";

@@ -270,9 +270,8 @@ namespace DorvoRix.ViewModels.Profile
 
             try
             {
-                // "0" is the fallback when no user id is stored. A stored value that is not an
-                // integer makes Convert.ToInt32 throw, and the catch below takes over.
-                var userId = Preferences.Get("UserId", "0");
+                // 0 is the fallback when no user id is stored.
+                var userId = Preferences.Get("UserId", 0);
 
 
 
@@ -284,7 +283,7 @@ namespace DorvoRix.ViewModels.Profile
                 Console.WriteLine("USERID" + userId);
 
                 var client = new HttpClient();
-                var url = "https://apigateway.example/api/DocumentScan/DriversLicense";
+                var url = App.BaseUrl + "/api/DocumentScan/DriversLicense";
 
                 var data = new StringContent(JsonConvert.SerializeObject(new { base64Image, imageType, userId = Convert.ToInt32(userId) }));
 
@@ -338,8 +337,9 @@ namespace DorvoRix.ViewModels.Profile
             {
 
                 Console.WriteLine("EEEEException : "+ex.ToString());
-                scanResults = ex.ToString();
+                ScanResults = ex.ToString();
                 IsScanning = false;
+                IsError = true;
 
             }
         }

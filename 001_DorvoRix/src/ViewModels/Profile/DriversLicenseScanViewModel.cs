@@ -325,7 +325,7 @@ namespace DorvoRix.ViewModels.Profile {
         }
         private async void GoToLicenseDetails(object obj) {
             var item = obj as Syncfusion.ListView.XForms.ItemTappedEventArgs;
-            var licenseModel = item.ItemData as DriversLicenseDTO;
+            var licenseModel = item?.ItemData as DriversLicenseDTO;
 
             if (licenseModel == null)
                 return;
@@ -418,7 +418,6 @@ namespace DorvoRix.ViewModels.Profile {
                             }
                             else {
                                 IsScanning = false;
-                                ScanResults = "Scan response unsuccessfull";
                                 IsError = true;
                                 IsSuccess = false;
                                 IsCapturing = false;

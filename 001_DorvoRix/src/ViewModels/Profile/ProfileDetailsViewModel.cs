@@ -35,7 +35,7 @@ namespace DorvoRix.ViewModels.Profile
 
             _messageService = DependencyService.Get<IMessageService>();
             HeaderImagePath = App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"];
-            ProfileImage = App.BaseImageUrl + AppSettingsManager.Settings["DefaultProfileImage"];
+            ProfileImage = AppSettingsManager.Settings["DefaultProfileImage"];
 
             string defaultImage = Features.Settings.DefaultSettings.DefaultProfileImage;
             // Preferences hold the last uploaded photo as base64. The "ImageString" key is also
@@ -681,7 +681,12 @@ namespace DorvoRix.ViewModels.Profile
 
         async void OnActionSheetSimpleClicked(object sender)
         {
-
+            var buttons = new[] { "Take Photo", "Select From Gallery" };
+            var action = await _messageService.ShowActionSheet("Profile Photo: Edit", "Cancel", null, buttons);
+            if (action == "Take Photo")
+                TakePhoto();
+            if (action == "Select From Gallery")
+                SelectFromGallery();
         }
         #endregion
 

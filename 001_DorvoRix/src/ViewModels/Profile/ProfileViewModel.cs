@@ -75,7 +75,7 @@ namespace DorvoRix.ViewModels.Profile
         public ProfileViewModel()
         {
             HeaderImagePath = (App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"]);
-            ProfileImage = (App.BaseImageUrl + AppSettingsManager.Settings["DefaultProfileImage"]);
+            ProfileImage = AppSettingsManager.Settings["DefaultProfileImage"];
             BackgroundImage = "Sky-Image.png";
             string getDefaultImageAsPersonal  = DefaultSettings.DefaultProfileImage;
             // The photo is a base64 string kept under "ImageString"; with none stored, the default
@@ -238,8 +238,7 @@ namespace DorvoRix.ViewModels.Profile
             }
         }
         /// <summary>
-        /// The getter prefixes App.BaseImageUrl to the stored value. The constructor already passes
-        /// a prefixed value in, so reading it returns the base URL twice followed by the setting.
+        /// Stored as a bare file name; the getter prefixes App.BaseImageUrl.
         /// </summary>
         public string ProfileImage
         {

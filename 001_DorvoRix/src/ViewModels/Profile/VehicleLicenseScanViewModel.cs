@@ -476,8 +476,7 @@ namespace DorvoRix.ViewModels.Profile
                         if (response != null)
                         {
                             IsScanning = false;
-                            // The server message is shown on success. The failure branch below
-                            // replaces it with fixed text.
+                            // The server message is shown on success and on failure.
                             ScanResults = response.Message;
                             if (response.IsSuccessful)
                             {
@@ -488,7 +487,6 @@ namespace DorvoRix.ViewModels.Profile
                             else
                             {
                                 IsScanning = false;
-                                ScanResults = "Scan response unsuccessfull";
                                 IsError = true;
                                 IsSuccess = false;
                                 IsCapturing = false;
@@ -551,7 +549,7 @@ namespace DorvoRix.ViewModels.Profile
                         int imageType = 2;
                         string base64Image = Convert.ToBase64String(ImageData);
 
-                        CommonResponse scanResponse = await _userService.AddDriversLicenseScan(userId: userId, imageType, base64Image);
+                        CommonResponse scanResponse = await _userService.AddVehicleLicenseScan(userId: userId, imageType, base64Image);
                         if (scanResponse != null)
                         {
                             IsScanning = false;

@@ -1,4 +1,6 @@
+using System;
 using DorvoRix.ViewModels.Profile;
+using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -28,6 +30,15 @@ namespace DorvoRix.Views.Profile
             base.OnAppearing();
             if (_viewModel.DependantProfile != null)
                 await _viewModel.LoadAsync();
+        }
+
+        /// <summary>
+        /// Opens the edit form with the dependant shown, passed the same way as to this page.
+        /// </summary>
+        private async void Edit_Tapped(object sender, EventArgs e)
+        {
+            var model = Uri.EscapeDataString(JsonConvert.SerializeObject(_viewModel.DependantProfile));
+            await Shell.Current.GoToAsync($"{nameof(DependantDetailsEditPage)}?model={model}");
         }
     }
 }

@@ -126,6 +126,7 @@ namespace DorvoRix.Views.Profile
 
             var pictureImage = new Image
             {
+                StyleId = "picture",
                 Aspect = Aspect.AspectFill,
                 HeightRequest = 85,
                 WidthRequest = 85

@@ -1,11 +1,3 @@
-using System;
-using System.Reflection;
-using DorvoRix.Converters;
-using DorvoRix.Views.Profile.Templates;
-using Syncfusion.ListView.XForms;
-using Syncfusion.SfBusyIndicator.XForms;
-using Syncfusion.XForms.Buttons;
-using Xamarin.Forms;
 using DorvoRix.Controls;
 using DorvoRix.ViewModels.Profile;
 using System.IO;

@@ -87,8 +87,7 @@ namespace DorvoRix.Features.Api.Panic
             catch (Exception exception)
             {
                 loggingService?.Debug($"{exception}");
-                // On failure this returns the exception text, which is a non-empty string.
-                return exception.Message;
+                return "";
             }
         }
     }

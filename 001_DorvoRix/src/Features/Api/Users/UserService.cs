@@ -204,13 +204,13 @@ namespace DorvoRix.Features.Api.Users
                 if (!isdependant)
                 {
                     request.DependantID = "";
-                    request.MemberID = Xamarin.Essentials.Preferences.Get("UserId", "");
+                    request.MemberID = Xamarin.Essentials.Preferences.Get("UserId", 0).ToString();
 
                     var response = await RestPoolService.UserAPI.UpdateUserProfileImageAsync(request);
                     return response;
                 }
 
-                request.DependantID = Xamarin.Essentials.Preferences.Get("DependantId", "");
+                request.DependantID = Xamarin.Essentials.Preferences.Get("DependantId", 0).ToString();
                 request.MemberID = "";
 
                 {
