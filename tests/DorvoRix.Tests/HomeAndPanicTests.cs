@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -13,6 +14,9 @@ namespace DorvoRix.Tests
         {
             var position = Environment.GetEnvironmentVariable("DEVICE_LOCATION");
             Environment.SetEnvironmentVariable("DEVICE_LOCATION", "-33.9249,18.4241");
+            // A South African phone writes numbers with a decimal comma.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("en-ZA");
             try
             {
                 using (var app = new AppSession())
@@ -39,10 +43,13 @@ namespace DorvoRix.Tests
                     Assert.Equal(103, panic.ProductId);
                     Assert.Equal(-33.9249, panic.Latitude.Value, 4);
                     Assert.Equal(18.4241, panic.Longitude.Value, 4);
+                    Assert.Equal(("-33.9249", "18.4241"), (panic.Lat, panic.Lng));
                 }
             }
             finally
             {
+                CultureInfo.CurrentCulture = culture;
+                CultureInfo.DefaultThreadCurrentCulture = null;
                 Environment.SetEnvironmentVariable("DEVICE_LOCATION", position);
             }
         }

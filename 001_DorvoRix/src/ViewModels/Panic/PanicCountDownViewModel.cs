@@ -214,15 +214,13 @@ namespace DorvoRix.ViewModels.Panic
                 Progress = 0;
 
                 LabelText = "SENDING..";
-                // Blocks on the location lookup before the cancellable delay; cancelling during
+                // Waits for the location lookup before the cancellable delay; cancelling during
                 // the lookup only takes effect at the delay.
-                var location = GeolocationService.GetLocation().Result;
+                var location = await GeolocationService.GetLocation();
                 // Gives a one-second window to cancel after "SENDING.." appears; Cancel makes this
                 // throw TaskCanceledException.
                 await Task.Delay( TimeSpan.FromSeconds( 1 ), _cts.Token );
-                // Cancellation during sending surfaces through .Result as an AggregateException,
-                // which the TaskCanceledException catch does not handle.
-                var response = Task.Run( async () => await PanicService.TrySendPanicAsync( location, this.Product, _cts.Token ) ).Result;
+                var response = await PanicService.TrySendPanicAsync( location, this.Product, _cts.Token );
                 await Task.Run(  () => HandlePanicResponse( response ) );
             }
             catch ( TaskCanceledException )

@@ -1,6 +1,7 @@
 namespace DorvoRix.Features.Api.Panic
 {
     using System;
+    using System.Globalization;
     using System.Threading;
     using System.Threading.Tasks;
     using DorvoRix.Features.Common;
@@ -70,10 +71,9 @@ namespace DorvoRix.Features.Api.Panic
                 request.UserId = Xamarin.Essentials.Preferences.Get("DependantId", 0);
             // If no mobile number has been stored, this fixed placeholder is sent.
             request.MobileNumber = Xamarin.Essentials.Preferences.Get("UserMobileNumber", "+27 (-)-- ----");
-            // double.ToString() uses the device's current culture, so the decimal separator
-            // follows the phone's settings.
-            request.Lat = location.Latitude.ToString();
-            request.Lng = location.Longitude.ToString();
+            // The invariant culture keeps the decimal point whatever the phone's settings.
+            request.Lat = location.Latitude.ToString(CultureInfo.InvariantCulture);
+            request.Lng = location.Longitude.ToString(CultureInfo.InvariantCulture);
             request.ProductId = productModel.ProductId;
             request.TenantId = DefaultSettings.GalvaVik_TenantId.ToString();
 
