@@ -111,13 +111,15 @@ namespace DorvoRix
         }
 
         /// <summary>
-        /// Unlike StayLoggedIn, a matching stored version alone is enough to open home here. No
-        /// flag or token is checked.
+        /// As in StayLoggedIn, a matching stored version opens home only for a member who chose to
+        /// stay logged in and has a token.
         /// </summary>
         private async Task AppVersionCheck()
         {
             string appVersion = AppSettingsManager.Settings["AppVersion"];
-            if (Preferences.Get("AppVersion", "") == appVersion)
+            if (Preferences.Get("AppVersion", "") == appVersion
+                && Preferences.Get("StayLoggedIn", false)
+                && !string.IsNullOrEmpty(Preferences.Get("AuthToken", "")))
             {
                 await Shell.Current.GoToAsync("//HomePage");
             }

@@ -49,6 +49,10 @@ namespace DorvoRix.Tests
                 app.See("All you need to know about your app.");
                 app.Tap("Settings");
                 app.See("Switch KeepLoggedIn: off");
+
+                app.Start();
+                app.See("Customised for you");
+                Assert.Contains("//WalkThroughPage", Phone.Text);
             }
         }
     }
