@@ -24,7 +24,7 @@ namespace DorvoRix.ViewModels.Chat
     [Preserve(AllMembers = true)]
     public class ChatMessageViewModel: BaseViewModel
     {
-        private readonly ClientWebSocket client;
+        private ClientWebSocket client;
         /// <summary>
         /// One token source serves connect, send and receive, so cancelling it stops all three.
         /// </summary>
@@ -99,6 +99,8 @@ namespace DorvoRix.ViewModels.Chat
             // This runs after the connect attempt so that IsConnected and the send command reflect
             // the socket's new state.
             RaisePropertyChanged();
+            if (st != WebSocketState.Open)
+                return;
 
             // process messages received from the server
             await Task.Factory.StartNew(async () =>
@@ -140,12 +142,12 @@ namespace DorvoRix.ViewModels.Chat
 
                                 try
                                 {
-                                    ChatMessageInfo.Add(new ChatMessage()
+                                    Device.BeginInvokeOnMainThread(() => ChatMessageInfo.Add(new ChatMessage()
                                     {
-                                        Message = rawMessage,
+                                        Message = cleanMessage,
                                         Time = DateTime.Now,
                                         IsReceived = true
-                                    });
+                                    }));
                                 }
                                 catch (Exception ex)
                                 {
@@ -167,8 +169,7 @@ namespace DorvoRix.ViewModels.Chat
 
             //Send message to the server
             SendMessageAsync(newmessage);
-            // This replaces the whole ChatMessageInfo collection with a single outgoing entry.
-            // Bindings get the new instance through the setter's change notification.
+            // This adds the outgoing entry to the ChatMessageInfo collection.
             MessageInfo(newmessage);
 
         }
@@ -205,7 +206,7 @@ namespace DorvoRix.ViewModels.Chat
                 OnPropertyChanged("MessageText");
                 // Can-execute is re-queried on every text change so the send button tracks empty
                 // versus non-empty input.
-                sendMessageCommand.ChangeCanExecute();
+                sendMessageCommand?.ChangeCanExecute();
             }
         }        
         
@@ -345,10 +346,7 @@ namespace DorvoRix.ViewModels.Chat
         private void MessageInfo(string mymessage)
         {
             DateTime time = DateTime.Now;
-            ChatMessageInfo = new ObservableCollection<ChatMessage>
-            {
-                new ChatMessage{Message = mymessage, Time = time, IsReceived = false}
-            };
+            ChatMessageInfo.Add(new ChatMessage{Message = mymessage, Time = time, IsReceived = false});
         }
 
         private Command makeVoiceCall;
@@ -453,10 +451,12 @@ namespace DorvoRix.ViewModels.Chat
         {            
             if (!string.IsNullOrWhiteSpace(NewMessage))
             {
-                // When the socket is not open, the reconnect path sends the message itself and
-                // records it, so the else branch is skipped.
+                // When the socket is not open, a new socket is connected, and the reconnect path
+                // sends the message itself and records it once connected, so the else branch is
+                // skipped.
                 if (client.State != WebSocketState.Open)
                 {
+                    client = new ClientWebSocket();
                     ConnectToServerAsync(NewMessage);
                 }
                 else
@@ -514,6 +514,7 @@ namespace DorvoRix.ViewModels.Chat
             // The command is rebuilt here so that its can-execute check runs again against the
             // current socket state.
             sendMessageCommand = new Command<string>(SendMessageAsync, CanSendMessage);
+            OnPropertyChanged(nameof(SendMessage));
             sendMessageCommand.ChangeCanExecute();
             Console.WriteLine($"Websocket state {client.State}");
         }
