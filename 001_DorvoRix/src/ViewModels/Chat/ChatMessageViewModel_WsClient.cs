@@ -17,6 +17,7 @@ using Xamarin.Forms.Internals;
 using System.Threading;
 using System.Net.WebSockets;
 using System.Reactive.Linq;
+using System.Globalization;
 
 namespace DorvoRix.ViewModels.Chat
 {
@@ -78,7 +79,7 @@ namespace DorvoRix.ViewModels.Chat
         private string recievedText = "";
         private string sendText = "";
 
-        private bool sendTestMessage = true;
+        private bool sendTestMessage = false;
 
         private ObservableCollection<ChatMessage> chatMessageInfo = new ObservableCollection<ChatMessage>();
 
@@ -301,14 +302,19 @@ namespace DorvoRix.ViewModels.Chat
             });
 
 
-            var chatUri = "ws://chat.example:32782/HaloCallCentre/mobilechatendpoint/M130018";
+            var chatUri = $"{DefaultSettings.WebsocketUri}{memberId}";
 
             var url = new Uri(chatUri);
 
             bool sendOnce = true;
 
-            var requestString = @"{""command"":""memberChatRequest"",""message"":{""lat"":""37.785834"",""lng"":""-122.406417""},""sentFromID"":""130018"",""sentFromName"":""0710000000"",""sentTo"":""0""}";
-            var request = JsonConvert.DeserializeObject<ChatRequestDTO>(requestString);
+            var location = await GeolocationService.GetLocation();
+            var request = new ChatRequestDTO { SentFromID = memberId, SentFromName = memberCellPhone };
+            if (location != null)
+            {
+                request.Message.Latitude = location.Latitude.ToString(CultureInfo.InvariantCulture);
+                request.Message.Longitude = location.Longitude.ToString(CultureInfo.InvariantCulture);
+            }
 
             IWebsocketClient client = new WebsocketClient(url, factory);
             client.Name = ChatChannel;
@@ -346,7 +352,7 @@ namespace DorvoRix.ViewModels.Chat
 
             Console.WriteLine("Starting...");
 
-            client.Start().Wait();
+            await client.Start();
 
 
             Console.WriteLine("Started.");
@@ -378,7 +384,7 @@ namespace DorvoRix.ViewModels.Chat
 
                 if (!string.IsNullOrEmpty(result))
                 {
-                    ChatMessageInfo.Add(new ChatMessage { Message = result, Time = DateTime.Now });
+                    Device.BeginInvokeOnMainThread(() => ChatMessageInfo.Add(new ChatMessage { Message = result, Time = DateTime.Now }));
                 }
 
             }
@@ -481,7 +487,7 @@ namespace DorvoRix.ViewModels.Chat
                     }
                     else
                     {
-                        chatmessage = messages[2];
+                        chatmessage = messages[1];
                     }
 
                     Console.WriteLine("GetChatMessageFromResponseData Ended");
@@ -498,7 +504,7 @@ namespace DorvoRix.ViewModels.Chat
             catch (Exception e)
             {
                 Console.WriteLine("GetChatMessageFromResponseData Error:" + e.Message);
-                return e.Message;
+                return string.Empty;
             }
         }
 
@@ -631,7 +637,7 @@ namespace DorvoRix.ViewModels.Chat
                                 var jsonString = JsonConvert.SerializeObject(msg);
                                 Console.WriteLine("You: " + jsonString);
                                 client.Send(jsonString);
-                                ChatMessageInfo.Add(new ChatMessage { Message = NewMessage, Time = DateTime.Now });
+                                ChatMessageInfo.Add(new ChatMessage { Message = message, Time = DateTime.Now });
                                 sendText = string.Empty;
                             }
                         }
