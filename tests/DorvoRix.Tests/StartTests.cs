@@ -35,7 +35,10 @@ namespace DorvoRix.Tests
                 Phone.CurrentPage.Navigation.PushModalAsync(new NavigationPage(page));
                 app.See("Inside");
 
-                Assert.IsType<TransparentNavigationRenderer>(Platform.GetRenderer(page.Parent as NavigationPage));
+                var renderer = Assert.IsType<TransparentNavigationRenderer>(Platform.GetRenderer(page.Parent as NavigationPage));
+                var toolbar = renderer.GetChildAt(0);
+                Assert.IsType<AndroidX.AppCompat.Widget.Toolbar>(toolbar);
+                Assert.Equal((renderer.Width, (int)renderer.Context.ToPixels(56)), (toolbar.Width, toolbar.Height));
                 Assert.Equal(0, page.Bounds.Y);
                 Assert.Equal(Phone.CurrentPage.Bounds.Height, page.Bounds.Height);
             }

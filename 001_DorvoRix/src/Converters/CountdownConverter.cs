@@ -21,9 +21,9 @@ namespace DorvoRix.Converters
             }
             else
             {
-                // Between one second and a day only the seconds part shows, so 3725 seconds gives
-                // "05".
-                return string.Format("{0:D2}", timeUntilExpiry.Seconds);
+                // Between one second and a day the hours, minutes and seconds show, so 3725 seconds
+                // gives "01 : 02 : 05".
+                return string.Format("{0:D2} : {1:D2} : {2:D2}", timeUntilExpiry.Hours, timeUntilExpiry.Minutes, timeUntilExpiry.Seconds);
             }
         }
 

@@ -19,6 +19,8 @@ namespace DorvoRix.Droid.Renderers
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)
         {
+            base.OnLayout(changed, l, t, r, b);
+
             var height = b - t;
 
             // The container area is the whole renderer size converted to device-independent units,

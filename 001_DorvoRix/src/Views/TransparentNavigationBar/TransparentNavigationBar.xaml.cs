@@ -17,6 +17,7 @@ namespace DorvoRix.Views.TransparentNavigationBar
         public TransparentNavigationBar(Page root)
         {
             InitializeComponent();
+            Items.Add(new ShellContent { Content = root });
         }
 
         public bool IgnoreLayoutChange
