@@ -77,5 +77,21 @@ namespace DorvoRix.Tests
                 Assert.Equal("14 Jacaranda Street, Lynnwood, Pretoria, 0081", (string)claim.Details["RiskAddress"]);
             }
         }
+
+        /// <summary>The server is stopped before the claim is submitted, so the claim service answers a failure.</summary>
+        [Fact]
+        public void GeyserClaimThatCannotBeSentShowsTheFailureAndNotClaimSent()
+        {
+            using (var app = new AppSession())
+            {
+                OpenClaim(app, "Geyser Claim (FastTrack)");
+                app.Type("IncidentDescriptionEntry", "Geyser burst in the ceiling");
+                app.StopServer();
+                app.Tap("Submit Claim");
+
+                app.See("Geyser Claim (FastTrack): Connection refused");
+                Assert.DoesNotContain("Claim sent!", Phone.Text);
+            }
+        }
     }
 }

@@ -74,16 +74,15 @@ namespace DorvoRix.ViewModels.Claims
 
                 _messageService = DependencyService.Get<IMessageService>();
                 HeaderImagePath = App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"];
-                ProfileImage = App.BaseImageUrl + AppSettingsManager.Settings["DefaultProfileImage"];
+                ProfileImage = AppSettingsManager.Settings["DefaultProfileImage"];
                 BackgroundImage = App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"];
 
                 var userProfile = Preferences.Get("UserInfo", "");
                 _userModel = new UserModel();
                 // Deserializing the stored "UserInfo" JSON blocks the constructor until it
-                // finishes. If nothing is stored, the default is an empty string, and LoadProfile
-                // then reads UserProfile properties from whatever this returns, so a missing
-                // profile must be handled before that copy.
-                _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result;
+                // finishes. If nothing is stored, the default is an empty string, which gives
+                // null, so an empty UserModel is kept for LoadProfile to copy from.
+                _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result ?? new UserModel();
             }
         }
 
@@ -125,10 +124,7 @@ namespace DorvoRix.ViewModels.Claims
             get
             {
                 #region UAT/PRODUCTION ENVIRONMENTS
-                // The getter adds App.BaseImageUrl to the stored value, and the constructor
-                // already stores a value that starts with that prefix, so what is read back
-                // carries the prefix twice. The same applies to ProfileImage and BackgroundImage.
-                return App.BaseImageUrl + headerImagePath;
+                return headerImagePath;
                 #endregion
             }
             set
@@ -164,7 +160,7 @@ namespace DorvoRix.ViewModels.Claims
             get
             {
                 #region UAT/PRODUCTION ENVIRONMENTS
-                return App.BaseImageUrl + backgroundImage;
+                return backgroundImage;
                 #endregion
             }
             set
@@ -190,7 +186,7 @@ namespace DorvoRix.ViewModels.Claims
                     return;
                 {
                     var userProfile = Preferences.Get("UserInfo", "");
-                    _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result;
+                    _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result ?? new UserModel();
                 }
 
                 OnPropertyChanged();
@@ -578,9 +574,9 @@ namespace DorvoRix.ViewModels.Claims
 
                 response = await _claimService.ProcessFastTrackClaimn(fastTrackClaim);
 
-                // The same "Claim sent!" message is shown whatever the service returns; the value
-                // in response is never checked.
-                await _messageService.ShowAsync("Geyser Claim (FastTrack)", errorOverideResponse);
+                // "Claim sent!" is shown only for a reference number; any other reply is the
+                // service's failure text and is shown as it is.
+                await _messageService.ShowAsync("Geyser Claim (FastTrack)", response.StartsWith("Reference number: ") ? errorOverideResponse : response);
 
             }
             catch (Exception err)

@@ -78,14 +78,15 @@ namespace DorvoRix.ViewModels.Claims
         {
             _messageService = DependencyService.Get<IMessageService>();
             HeaderImagePath = App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"];
-            ProfileImage    = App.BaseImageUrl +  AppSettingsManager.Settings["DefaultProfileImage"];
+            ProfileImage    = AppSettingsManager.Settings["DefaultProfileImage"];
             ProfileImageTappedCommand = new Command(OnActionSheetSimpleClicked);
 
             // The "UserInfo" preference holds the profile as JSON. It falls back to an empty
-            // string when the key is absent, and LoadProfile then reads members of the result.
+            // string when the key is absent, which gives null, so an empty UserModel is kept for
+            // LoadProfile to read members of.
             var userProfile = Preferences.Get("UserInfo", "");
             _userModel = new UserModel();
-            _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result;
+            _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result ?? new UserModel();
 
             _name = new ValidatableObject<string>();
             _idNumber = new ValidatableObject<string>();
@@ -297,7 +298,7 @@ namespace DorvoRix.ViewModels.Claims
 
         public string HeaderImagePath
         {
-            get => App.BaseImageUrl + headerImagePath;
+            get => headerImagePath;
             set
             {
                 if (string.Equals(headerImagePath, value, StringComparison.Ordinal)) return;
@@ -326,7 +327,7 @@ namespace DorvoRix.ViewModels.Claims
                 if (string.Equals(_userProfileModelString, value, StringComparison.Ordinal)) return;
 
                 var userProfile = Preferences.Get("UserInfo", "");
-                _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result;
+                _userModel = Task.Run(() => JsonConvert.DeserializeObject<UserModel>(userProfile)).Result ?? new UserModel();
                 OnPropertyChanged();
             }
         }  

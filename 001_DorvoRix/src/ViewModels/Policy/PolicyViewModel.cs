@@ -102,9 +102,7 @@ namespace DorvoRix.ViewModels.Policy
             {
                 if ( PolicyDataModel == null )
                 {
-                    // After ConfigureAwait(false) the rest of this method may run off the main
-                    // thread, including the navigation and property change below.
-                    PolicyView _policyViewModel = await GetPolicyView().ConfigureAwait( false );
+                    PolicyView _policyViewModel = await GetPolicyView();
 
                     // A null result means the fetch failed and the alert was already shown; the
                     // user is sent back to the profile menu, and PolicyDataModel stays null so the
