@@ -163,7 +163,7 @@ namespace DorvoRix
         internal static async Task NavigateGoToAsync(Page page, bool closeFlyout = false)
         {
             ShellNavigationState state2 = Shell.CurrentState;
-            await Shell.GoToAsync("//page");
+            await Shell.GoToAsync($"//{page.GetType().Name}");
         }
 
         internal static async Task NavigateModallyToAsync(Page page, bool animated = true)

@@ -78,6 +78,24 @@ namespace DorvoRix.Tests
             }
         }
 
+        [Fact]
+        public void WindscreenClaimThatTheInsurerRejectsShowsItsReasonAndNoReference()
+        {
+            using (var app = new AppSession())
+            {
+                OpenClaim(app, "Windscreen Claim (FastTrack)");
+                Assert.True(Phone.Pick("VehiclePicker", "Volkswagen Polo Vivo 1.4"));
+                Assert.True(Phone.Pick("ClaimTypePicker", "Repair"));
+                // The insurer no longer holds the policy under the number the page shows.
+                app.State.FindPolicy("TIAL-MV-100234").PolicyNo = "TIAL-MV-100999";
+                app.Tap("Submit Claim");
+
+                app.See("Policy 'TIAL-MV-100234' was not found.");
+                Assert.DoesNotContain("Reference number:", Phone.Text);
+                Assert.Empty(app.State.Claims);
+            }
+        }
+
         /// <summary>The server is stopped before the claim is submitted, so the claim service answers a failure.</summary>
         [Fact]
         public void GeyserClaimThatCannotBeSentShowsTheFailureAndNotClaimSent()

@@ -117,9 +117,9 @@ namespace DorvoRix.ViewModels.WalkThrough
                 if (this.selectedIndex == value) { return; }
                 this.selectedIndex = value;
                 this.OnPropertyChanged("SelectedIndex");
-                // Runs off the calling thread and is not awaited, so the gradient swap may land
-                // after the index change is already shown.
-                Task.Run(() => ChangeGradient(selectedIndex));
+                // Runs on the main thread, since it changes the application's resources, and is not
+                // awaited, so the gradient swap may land after the index change is already shown.
+                Device.BeginInvokeOnMainThread(() => ChangeGradient(selectedIndex));
             }
         }
 

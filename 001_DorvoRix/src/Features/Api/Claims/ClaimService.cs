@@ -30,6 +30,11 @@ namespace DorvoRix.Features.Api.Claims
                 // System.Text.Json, which matches property names case-sensitively by default.
                 var fastTrackClaimResponse = System.Text.Json.JsonSerializer.Deserialize<FastTrackClaimStatusResponse>(response);
 
+                // A rejected claim has no reference number; its error description comes back
+                // instead.
+                if (fastTrackClaimResponse.referenceNumber == null)
+                    return fastTrackClaimResponse.errorDescription?.ToString();
+
                 var message = string.Format("Reference number: {0}", fastTrackClaimResponse.referenceNumber);
                 return message;
             }

@@ -142,7 +142,10 @@ namespace DorvoRix.Features.Api.Login
                 // throws here and the caller gets an empty model.
                 if (response.Successful &&
                     response.User != null)
+                {
                     await SetUserData(response);
+                    authenticatedUser = response.User.Id.ToString();
+                }
 
                 return response;
             }
