@@ -234,17 +234,13 @@ namespace DorvoRix.Server
             });
         }
 
-        /// <summary>
-        /// DriverLicensesList as the app binds it: its DTO maps the key "haloDependantID" to HaloMemberID and
-        /// "isSuccessful" (an int) to HaloDependantID, so the member and dependant ids go under those keys.
-        /// </summary>
         private static object DriversLicences(ServerState state, int userId) => new
         {
             driverLcenses = state.DriversLicencesOf(userId).Select(l => new
             {
                 haloDriversLicenceID = l.Id,
-                haloDependantID = l.MemberId,
-                isSuccessful = l.DependantId,
+                haloMemberID = l.MemberId,
+                haloDependantID = l.DependantId,
                 iDNumber = l.IdNumber,
                 surname = l.Surname,
                 initials = l.Initials,

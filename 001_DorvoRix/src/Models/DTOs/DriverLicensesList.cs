@@ -37,16 +37,12 @@ namespace DorvoRix.Models.DTOs
         /// The JSON key bound to each property is set by the attribute, not by the property name.
         /// Check the attribute before renaming or reusing either field.
         /// </summary>
-        [AliasAs("haloDependantID")]
-        [JsonProperty(PropertyName = "haloDependantID")]
+        [AliasAs("haloMemberID")]
+        [JsonProperty(PropertyName = "haloMemberID")]
         public int HaloMemberID { get; set; }
 
-        /// <summary>
-        /// This int property is bound to the key "isSuccessful". A JSON boolean there is converted
-        /// by Newtonsoft to 1 or 0.
-        /// </summary>
-        [AliasAs("isSuccessful")]
-        [JsonProperty(PropertyName = "isSuccessful")]
+        [AliasAs("haloDependantID")]
+        [JsonProperty(PropertyName = "haloDependantID")]
         public int HaloDependantID { get; set; }
 
         /// <summary>

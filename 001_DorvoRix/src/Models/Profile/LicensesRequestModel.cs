@@ -4,13 +4,16 @@ using Refit;
 namespace DorvoRix.Models.Profile
 {
     /// <summary>
-    /// Both fields go out as integers under camelCase keys.
+    /// All fields go out as integers under camelCase keys.
     /// </summary>
     public class LicensesRequestModel
     {
         [AliasAs("userId")]
         [JsonProperty(PropertyName = "userId")]
         public int UserId { get; set; }
+        [AliasAs("dependantId")]
+        [JsonProperty(PropertyName = "dependantId")]
+        public int DependantId { get; set; }
         [AliasAs("licenseType")]
         [JsonProperty(PropertyName = "licenseType")]
         public int LicenseType { get; set; }

@@ -305,6 +305,7 @@ namespace DorvoRix.Features.Api.Users
                 var request = new LicensesRequestModel
                 {
                     UserId = userId,
+                    DependantId = dependantId,
                     LicenseType = 0
                 };
                 var bearerToken = await AuthenticationService.GetAuthToken();
@@ -338,6 +339,7 @@ namespace DorvoRix.Features.Api.Users
                 var request = new LicensesRequestModel
                 {
                     UserId = userId,
+                    DependantId = dependantId,
                     LicenseType = 1
                 };
 
