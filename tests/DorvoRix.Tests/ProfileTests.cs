@@ -93,6 +93,25 @@ namespace DorvoRix.Tests
         }
 
         [Fact]
+        public void DependantTheServerRefusesCanBeCorrectedAndSentAgain()
+        {
+            using (var app = new AppSession())
+            {
+                OpenPersonalDetails(app);
+                FillDependantForm(app, "naledi.mokoena@example.co.za");
+                app.Type("IdNumberEntry", "8706140129085");
+                app.Tap("AddDependantButton");
+                app.See("The ID number 8706140129085 is already registered to another member.");
+                app.Tap("Ok");
+                app.Type("IdNumberEntry", "1507150456081");
+                app.Tap("AddDependantButton");
+                app.See("Success");
+
+                Assert.Contains(app.State.DependantsOf(1001), d => d.IdNumber == "1507150456081");
+            }
+        }
+
+        [Fact]
         public void DependantFormWithMismatchedEmailsIsNotSent()
         {
             using (var app = new AppSession())

@@ -323,16 +323,19 @@ namespace DorvoRix.ViewModels.Profile
         void LoadProfile()
         {
 
-            // This builds a new DependantModel and copies only five members into it. Other members
-            // of the parsed model, such as MainMemberUserId, TenantId, SchemeId and ProgrammeId,
-            // are not carried over.
+            // This builds a new DependantModel and copies the parsed model's members into it, so
+            // the main member, tenant, scheme and programme ids are sent with an update.
             DependantProfile = new DependantModel
             {
                 Name = DependantProfile.Name,
                 ImagePath = DependantProfile.ImagePath,
                 UserId = DependantProfile.UserId,
                 Dependant = DependantProfile.Dependant,
-                Relationship  = DependantProfile.Relationship
+                Relationship  = DependantProfile.Relationship,
+                MainMemberUserId = DependantProfile.MainMemberUserId,
+                TenantId = DependantProfile.TenantId,
+                SchemeId = DependantProfile.SchemeId,
+                ProgrammeId = DependantProfile.ProgrammeId
             };
 
                 // Dependant is the same object reference carried over from the parsed model, so
@@ -393,9 +396,12 @@ namespace DorvoRix.ViewModels.Profile
             profile.Phone = Cellphone.Value;
             profile.Email = EmailAddress.Item1.Value;
             profile.AlternateNumber = AlternateNumber.Value;
-            // Gender is sent as the display word, such as "Male", not mapped back to "M" or "F"
-            // the way AddClicked does.
             profile.Gender= Gender.Value;
+            // Only Male and Female are mapped back to codes; "Other" is sent unchanged.
+            if (Gender.Value == "Male")
+                profile.Gender = "M";
+            if (Gender.Value == "Female")
+                profile.Gender = "F";
 
             DependantProfile.Relationship = Relationship.Value;
             DependantProfile.Dependant = profile;
@@ -456,8 +462,7 @@ namespace DorvoRix.ViewModels.Profile
 
             var response = await UserService.AddDependantInfo(DependantProfile);
             // Only the exact string "Success" is treated as success. On any other response the
-            // busy state, IsEnabled and the "submitting..." text are never reset, so the button
-            // stays disabled.
+            // form stays open with the button enabled again, so the user can correct and resend.
             if (response == "Success")
             {
                 // The cached dependant list is cleared, so the new dependant is loaded with it.
@@ -471,6 +476,9 @@ namespace DorvoRix.ViewModels.Profile
             }
             else
             {
+                IsBusy = false;
+                IsEnabled = true;
+                ProfileAddButtonText = "Add";
                 await _messageService.ShowAsync("Add Family Member", response);
             }
         }
