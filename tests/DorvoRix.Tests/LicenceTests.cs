@@ -1,7 +1,11 @@
+using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using SkiaSharp;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using ZXing;
 using ZXing.Common;
@@ -26,10 +30,12 @@ namespace DorvoRix.Tests
                 app.Tap("Drivers Licenses");
                 app.See("MOKOENA");
                 Photo(app, "licence.png", Barcode("%" + string.Join("%", DriversLicence) + "%"));
+                var offMainThread = ChangesOffTheMainThread();
 
                 app.Tap("Scan Drivers License");
                 app.See("Scan successful.");
                 app.See("Driver's licence of NS DLAMINI saved.");
+                Assert.False(offMainThread(), "the scan changed the screen off the main thread");
                 app.Tap("Back to Documents");
                 app.See("NS | DLAMINI");
                 app.Tap("DLAMINI");
@@ -71,10 +77,12 @@ namespace DorvoRix.Tests
                 app.See("COROLLA CROSS");
                 Photo(app, "disc.png", Barcode(string.Join("%", "4025T1PX", "4025002M7K1D", "KL12MNGP", "Hatch back", "VOLKSWAGEN",
                     "POLO VIVO", "Red", "AAVZZZ6RZHU012345", "CWV123456", "2026-11-30", "2019")));
+                var offMainThread = ChangesOffTheMainThread();
 
                 app.Tap("Scan");
                 app.See("SUCCESS!");
                 app.See("Vehicle licence of KL12MNGP saved.");
+                Assert.False(offMainThread(), "the scan changed the screen off the main thread");
                 app.Tap("Done");
                 app.See("POLO VIVO | 4025002M7K1D");
                 app.See("COROLLA CROSS");
@@ -91,6 +99,15 @@ namespace DorvoRix.Tests
             app.LogIn();
             app.Tap("Profile");
             app.See("Vehicle Licenses");
+        }
+
+        // Tells from now on whether the screen's view model has announced a change away from the main thread, where
+        // the views bound to it live.
+        static Func<bool> ChangesOffTheMainThread()
+        {
+            var off = false;
+            ((INotifyPropertyChanged)Phone.CurrentPage.BindingContext).PropertyChanged += (sender, e) => off |= Device.IsInvokeRequired;
+            return () => off;
         }
 
         // A picture of the barcode, as a phone's camera would see it printed on the licence.

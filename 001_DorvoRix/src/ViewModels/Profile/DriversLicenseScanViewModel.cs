@@ -354,14 +354,13 @@ namespace DorvoRix.ViewModels.Profile {
                 return;
             }
 
-            // With ConfigureAwait(false), everything after this await, including the property
-            // setters that raise change notifications, may run on a thread-pool thread rather than
-            // the UI thread.
-            var file = await MediaPicker.CapturePhotoAsync(new MediaPickerOptions {
-                Title = "Please take a photo of your Drivers License."
-            }).ConfigureAwait(false);
-
             try {
+                // A failed capture, such as a denied camera permission, lands in the outer catch,
+                // and every await here resumes on the UI thread that the bound properties need.
+                var file = await MediaPicker.CapturePhotoAsync(new MediaPickerOptions {
+                    Title = "Please take a photo of your Drivers License."
+                });
+
                 // A cancelled capture returns a null file and is shown as an error.
                 if (file != null) {
 
@@ -380,15 +379,14 @@ namespace DorvoRix.ViewModels.Profile {
                             // in the cache directory; the inner catch then reports it as a file
                             // exception and shows the error state.
                             using (var fileStream = new FileStream(tempFile, FileMode.CreateNew)) {
-                                await stream.CopyToAsync(fileStream).ConfigureAwait(false);
-                                await stream.FlushAsync()
-                                    .ConfigureAwait(false);
+                                await stream.CopyToAsync(fileStream);
+                                await stream.FlushAsync();
                             }
 
                             fileResultPath = tempFile;
 
                             // The source stream is disposed only on this branch.
-                            await stream.DisposeAsync().ConfigureAwait(false);
+                            await stream.DisposeAsync();
                         }
 
                         // If the stream was null or Stream.Null, the path is still empty,
@@ -433,7 +431,7 @@ namespace DorvoRix.ViewModels.Profile {
                     }
                     catch (Exception ex) {
                         Console.WriteLine("File Exception : " + ex.ToString());
-                        scanResults = "File Exception : " + ex.ToString();
+                        ScanResults = "File Exception : " + ex.ToString();
                         IsScanning = false;
                         IsError = true;
                         IsSuccess = false;
@@ -502,8 +500,9 @@ namespace DorvoRix.ViewModels.Profile {
                     }
                     catch (Exception ex) {
                         Console.WriteLine("EEEEException : " + ex.ToString());
-                        scanResults = ex.ToString();
+                        ScanResults = ex.ToString();
                         IsScanning = false;
+                        IsError = true;
                         IsCapturing = false;
                     }
                 }

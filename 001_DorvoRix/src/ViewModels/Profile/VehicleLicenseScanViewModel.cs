@@ -430,13 +430,15 @@ namespace DorvoRix.ViewModels.Profile
                 await _messageService.ShowAsync("No Camera", "Media Capture is not supported on this device.");
                 return;
             }
-            FileResult photo = await MediaPicker.CapturePhotoAsync(
-                new MediaPickerOptions
-                {
-                    Title = "Please take a photo"
-                }).ConfigureAwait(false);
             try
             {
+                // A failed capture, such as a denied camera permission, lands in the outer catch,
+                // and every await here resumes on the UI thread that the bound properties need.
+                FileResult photo = await MediaPicker.CapturePhotoAsync(
+                    new MediaPickerOptions
+                    {
+                        Title = "Please take a photo"
+                    });
                 // A null photo, such as a cancelled capture, is shown as an error with "File is
                 // null".
                 if (photo != null)
@@ -458,11 +460,11 @@ namespace DorvoRix.ViewModels.Profile
                             // in the cache. That lands in the catch below as an error.
                             using (FileStream fs = new FileStream(newFile, FileMode.CreateNew))
                             {
-                                await stream.CopyToAsync(fs).ConfigureAwait(false);
-                                await stream.FlushAsync().ConfigureAwait(false);
+                                await stream.CopyToAsync(fs);
+                                await stream.FlushAsync();
                             }
                             fileResultPath = newFile;
-                            await stream.DisposeAsync().ConfigureAwait(false);
+                            await stream.DisposeAsync();
                         }
                         // The whole image is held in memory, and base64 grows it by 4/3. For
                         // example, a 3 MB photo becomes a string of about 4 MB.
@@ -580,11 +582,10 @@ namespace DorvoRix.ViewModels.Profile
                     }
                     catch (Exception ex)
                     {
-                        // The error flags are not set here, so IsError and IsSuccess keep their
-                        // previous values.
                         Console.WriteLine("EEEEException : " + ex.ToString());
                         ScanResults = ex.ToString();
                         IsScanning = false;
+                        IsError = true;
                         IsCapturing = false;
                     }
                 }
