@@ -1,6 +1,12 @@
 using System;
+using System.Diagnostics;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using DorvoRix.Models.Chat;
+using ChatHub = DorvoRix.Server.ChatHub;
+using Microsoft.Extensions.DependencyInjection;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
@@ -28,6 +34,55 @@ namespace DorvoRix.Tests
                 app.Tap("SendButton");
                 Assert.True(Phone.RunUntil(() => Bubbles().Contains(("My car won't start.", false)), Patience), Phone.Text);
                 Assert.True(Phone.RunUntil(() => app.State.ChatMessagesOf(1001).Any(m => m.Type == "M" && m.Text == "My car won't start."), Patience));
+            }
+        }
+
+        [Fact]
+        public void LeavingTheLiveChatHangsUpAndOpeningItAgainStillShowsTheAgentsReply()
+        {
+            using (var app = new AppSession())
+            {
+                var hub = app.Server.Services.GetRequiredService<ChatHub>();
+                OpenChatMenu(app);
+                app.Tap("Live Chat");
+                app.See("Waiting for MELTEDOR agent to respond");
+
+                app.Tap("Chat");
+                app.See("Chat History");
+                Assert.True(Phone.RunUntil(() => hub.ConnectionCount(1001) == 0, Patience), "the left chat still holds its connection");
+
+                app.Tap("Live Chat");
+                app.See("Waiting for MELTEDOR agent to respond");
+                app.State.AgentReply(1001, "Hello Thabo, how can I help?");
+                Assert.True(Phone.RunUntil(() => Bubbles().Contains(("Hello Thabo, how can I help?", true)), Patience), Phone.Text);
+                Assert.Equal(1, hub.ConnectionCount(1001));
+            }
+        }
+
+        [Fact]
+        public void TheLiveChatOpensAtOnceWhileTheCallCentreIsSlowToAnswer()
+        {
+            using (var app = new AppSession())
+            {
+                OpenChatMenu(app);
+                app.StopServer();
+                // The call centre takes the connection and answers nothing for ten seconds.
+                var slow = new TcpListener(IPAddress.Loopback, 5080);
+                slow.Start();
+                var holding = Task.Run(async () =>
+                {
+                    using (await slow.AcceptTcpClientAsync())
+                        await Task.Delay(TimeSpan.FromSeconds(10));
+                });
+
+                var watch = Stopwatch.StartNew();
+                app.Tap("Live Chat");
+                app.See("Send");
+                var opening = watch.Elapsed;
+                holding.Wait(Patience);
+                slow.Stop();
+                Assert.True(opening < TimeSpan.FromSeconds(2), $"the chat took {opening} to open");
+                app.Tap("Chat");
             }
         }
 

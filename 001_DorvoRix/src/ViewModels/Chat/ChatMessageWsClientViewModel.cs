@@ -88,8 +88,8 @@ namespace DorvoRix.ViewModels.Chat
         private const string chatMessageSeparator = "--;--";
 
         /// <summary>
-        /// The constructor blocks until the socket has started. The initial chat request is then
-        /// sent on a background task, so construction does not wait for that send.
+        /// The constructor starts the socket without waiting for it to connect. The initial chat
+        /// request is sent on a background task once the socket is running.
         /// </summary>
         public ChatMessageWsClientViewModel()
         {
@@ -148,6 +148,7 @@ namespace DorvoRix.ViewModels.Chat
                     ReconnectTimeout = TimeSpan.FromSeconds(30),
                     ErrorReconnectTimeout = TimeSpan.FromSeconds(30)
                 };
+                _client = client;
 
                 
                 client.ReconnectionHappened.Subscribe(type =>
@@ -173,9 +174,9 @@ namespace DorvoRix.ViewModels.Chat
                 }).Concat().Subscribe();
 
                 Console.WriteLine("Starting...");
-                // Wait() blocks the calling thread, usually the UI thread, until the connection
-                // attempt completes.
-                client.Start().Wait();
+                // Not waited for: the calling thread, usually the UI thread, goes on while the
+                // connection attempt runs.
+                client.Start();
                 Console.WriteLine("Started.");
                 Task.Run(() => SendChatRequest(client, request, sendOnce));
                 // The command captures this client instance, so sends always go over the socket
@@ -543,12 +544,12 @@ namespace DorvoRix.ViewModels.Chat
 
         /// <summary>
         /// Polls once a second until the client is running, then sends the request a single time.
-        /// If sendOnce is false the loop keeps polling and never sends.
+        /// If sendOnce is false the loop keeps polling and never sends. A closed client ends it.
         /// </summary>
         private async Task SendChatRequest(IWebsocketClient client, ChatRequestDTO request, bool sendOnce = true)
         {
             bool sendPing = true;
-            while (sendPing)
+            while (sendPing && client.IsStarted)
             {
                 await Task.Delay(1000);
                 if (!client.IsRunning)
@@ -627,13 +628,14 @@ namespace DorvoRix.ViewModels.Chat
         /// <summary>
         /// Polls every second until the socket is running and both ids are known, then sends once.
         /// A message typed before the agent joins is held here until then, and several pending
-        /// sends are delivered in no set order.
+        /// sends are delivered in no set order. A message still held when the client is closed is
+        /// dropped.
         /// </summary>
         private async void SendChatMessage(IWebsocketClient client, string message)
         {
             bool sendOnce = true;
             bool sendPing = true;
-            while (sendPing)
+            while (sendPing && client.IsStarted)
             {
                 await Task.Delay(1000);
                 if (!client.IsRunning)

@@ -16,5 +16,16 @@ namespace DorvoRix.Views.Chat
             // The view model connects when it is created and sends the chat request.
             BindingContext = new ChatMessageWsClientViewModel();
         }
+
+        /// <summary>
+        /// A page taken off the navigation stack is not shown again (opening the chat builds a new
+        /// page and view model), so its socket is closed then.
+        /// </summary>
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null)
+                (BindingContext as ChatMessageWsClientViewModel)?._client?.Dispose();
+        }
     }
 }
