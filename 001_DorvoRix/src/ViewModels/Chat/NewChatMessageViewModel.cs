@@ -12,6 +12,7 @@ using DorvoRix.Models.Chat;
 using DorvoRix.Models.DTOs;
 using DorvoRix.Features.Api.Chat;
 using DorvoRix.Features.Location;
+using DorvoRix.Features.Settings;
 using System.Runtime.CompilerServices;
 
 namespace DorvoRix.ViewModels.Chat
@@ -23,7 +24,8 @@ namespace DorvoRix.ViewModels.Chat
         public IGeolocationService GeolocationService => DependencyService.Get<IGeolocationService>() ?? new GeolocationService();
 
 
-        private readonly ClientWebSocket client;
+        private ClientWebSocket client;
+        private Task connecting;
         private readonly CancellationTokenSource cts;
         private Command<string> sendMessageCommand;
         private ObservableCollection<MessageDTO> messages;
@@ -221,11 +223,14 @@ namespace DorvoRix.ViewModels.Chat
 
         private async void LoadChatProfile()
         {
-            Xamarin.Essentials.Location location = GeolocationService.GetLocation().Result;
+            Xamarin.Essentials.Location location = await GeolocationService.GetLocation();
             ChatRequestDTO chatRequestModel = new ChatRequestDTO();
 
-            chatRequestModel.Message.Latitude = location.Latitude.ToString();
-            chatRequestModel.Message.Longitude = location.Longitude.ToString();
+            if (location != null)
+            {
+                chatRequestModel.Message.Latitude = location.Latitude.ToString();
+                chatRequestModel.Message.Longitude = location.Longitude.ToString();
+            }
 
             chatRequestModel.SentFromID = Xamarin.Essentials.Preferences.Get("UserId", 0).ToString();
             chatRequestModel.SentFromName = Xamarin.Essentials.Preferences.Get("UserMobileNumber", "+27 (-)-- ----");
@@ -253,13 +258,24 @@ namespace DorvoRix.ViewModels.Chat
             string userIdNumber = Xamarin.Essentials.Preferences.Get("UserIdNumber", "invalid");
             int userId = Xamarin.Essentials.Preferences.Get("UserId", 0);
 
-            string uriString = String.Format("{0}{1}", "ws://chatserver.example:32782/CallCentre/mobilechatendpoint/M", userId);
+            string uriString = String.Format("{0}{1}", DefaultSettings.WebsocketUri, userId);
 
-            await client.ConnectAsync(new Uri(uriString), cts.Token);
+            // A socket connects once: a connect under way is waited for, and a closed or aborted
+            // socket is replaced by a new one.
+            if (client.State == WebSocketState.Connecting || client.State == WebSocketState.Open)
+            {
+                await connecting;
+                return;
+            }
+            if (client.State != WebSocketState.None)
+                client = new ClientWebSocket();
+
+            connecting = client.ConnectAsync(new Uri(uriString), cts.Token);
+            await connecting;
 
             OnPropertyChanged("IsConnected");
 
-            sendMessageCommand = new Command<string>(SendMessageAsync, CanSendMessage);
+            sendMessageCommand ??= new Command<string>(SendMessageAsync, CanSendMessage);
             sendMessageCommand.ChangeCanExecute();
 
             Console.WriteLine($"Websocket state {client.State}");
@@ -268,7 +284,7 @@ namespace DorvoRix.ViewModels.Chat
             {
                 try
                 {
-                    while (true)
+                    while (client.State == WebSocketState.Open)
                     {
                         async Task receiveMessages()
                         {
@@ -278,6 +294,11 @@ namespace DorvoRix.ViewModels.Chat
                             do
                             {
                                 result = await client.ReceiveAsync(bytes, cts.Token);
+                                if (result.MessageType == WebSocketMessageType.Close)
+                                {
+                                    await client.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None);
+                                    return;
+                                }
                                 if (result.Count > 0)
                                 {
                                     //The server is sending quotes in the message
@@ -308,12 +329,12 @@ namespace DorvoRix.ViewModels.Chat
                                         }
 
 
-                                        ChatMessageInfo.Add(new ChatMessage
+                                        Device.BeginInvokeOnMainThread(() => ChatMessageInfo.Add(new ChatMessage
                                         {
                                             Message = myMessage,
                                             Time = DateTime.Now,
                                             IsReceived = true
-                                        });
+                                        }));
                                     }
                                     catch (Exception ex)
                                     {
@@ -329,6 +350,15 @@ namespace DorvoRix.ViewModels.Chat
                 catch (Exception)
                 {
                     throw;
+                }
+                finally
+                {
+                    // A closed or dropped socket disables sending.
+                    Device.BeginInvokeOnMainThread(() =>
+                    {
+                        OnPropertyChanged("IsConnected");
+                        sendMessageCommand.ChangeCanExecute();
+                    });
                 }
             }, cts.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
@@ -438,7 +468,7 @@ namespace DorvoRix.ViewModels.Chat
             var _indexForResult = result.IndexOf("Waiting for call centre agent to respond--;--");
             if (_indexForResult > -1)
             {
-                var _msgDto = JsonConvert.DeserializeObject<SendChatMessageRequestDTO>(message);
+                var _msgDto = JsonConvert.DeserializeObject<SendChatMessageRequestDTO>(message.Trim('"'));
                 if (_msgDto != null)
                 {
                     var msg = _msgDto.Message;
@@ -484,7 +514,7 @@ namespace DorvoRix.ViewModels.Chat
                 var _indexForResult = result.IndexOf(indexOfMessage);
                 if (_indexForResult > -1)
                 {
-                    var _msgDto = JsonConvert.DeserializeObject<SendChatMessageRequestDTO>(message);
+                    var _msgDto = JsonConvert.DeserializeObject<SendChatMessageRequestDTO>(message.Trim('"'));
                     if (_msgDto != null)
                     {
                         ChatSessionModel.ChatSessionAgentId = _msgDto.SentFromID;

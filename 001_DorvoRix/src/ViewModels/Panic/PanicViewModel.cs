@@ -17,6 +17,7 @@ using System.Windows.Input;
 
 using System.Text;
 using DorvoRix.Features.Logging;
+using DorvoRix.Features.Settings;
 using DorvoRix.Models.DTOs;
 using Newtonsoft.Json;
 using Plugin.DeviceInfo;
@@ -127,38 +128,51 @@ namespace DorvoRix.ViewModels.Panic
 
         async void ConnectToServerAsync()
         {
-            var userIdNumber = Preferences.Get("UserIdNumber", "invalid");
-            await client.ConnectAsync(new Uri($"ws://callcentre.example:32782/ChatCentre//mobilechatendpoint/{userIdNumber}"), cts.Token);
+            var userId = Preferences.Get("UserId", 0);
+            await client.ConnectAsync(new Uri($"{DefaultSettings.WebsocketUri}{userId}"), cts.Token);
             UpdateCanSend();
             
             await Task.Factory.StartNew(async() =>
             {
-                while (true)
+                try
                 {
-                    var segment = new ArraySegment<byte>(new byte[4096]);
-                    
-                    WebSocketReceiveResult result;
-                    do
+                    while (client.State == WebSocketState.Open)
                     {
-                        result = await client.ReceiveAsync(segment, cts.Token);
+                        var segment = new ArraySegment<byte>(new byte[4096]);
                         
-                        var messageBytes = segment.Skip(segment.Offset).Take(result.Count).ToArray();
-                        
-                        var utf8String = Encoding.UTF8.GetString(messageBytes);
-
-                        try
+                        WebSocketReceiveResult result;
+                        do
                         {
-                            var msgDTOObj = JsonConvert.DeserializeObject<MessageDTO>(utf8String);
+                            result = await client.ReceiveAsync(segment, cts.Token);
+                            if (result.MessageType == WebSocketMessageType.Close)
+                            {
+                                await client.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None);
+                                break;
+                            }
                             
-                            Messages.Add(msgDTOObj);
+                            var messageBytes = segment.Skip(segment.Offset).Take(result.Count).ToArray();
+                            
+                            var utf8String = Encoding.UTF8.GetString(messageBytes);
 
-                        }
-                        catch (Exception e)
-                        {
-                            
-                            Console.WriteLine("Invalide message format. " + e.Message);
-                        }
-                    } while (!result.EndOfMessage);
+                            try
+                            {
+                                var msgDTOObj = JsonConvert.DeserializeObject<MessageDTO>(utf8String);
+                                
+                                Device.BeginInvokeOnMainThread(() => Messages.Add(msgDTOObj));
+
+                            }
+                            catch (Exception e)
+                            {
+                                
+                                Console.WriteLine("Invalide message format. " + e.Message);
+                            }
+                        } while (!result.EndOfMessage);
+                    }
+                }
+                finally
+                {
+                    // A closed or dropped socket disables sending.
+                    Device.BeginInvokeOnMainThread(UpdateCanSend);
                 }
             }, cts.Token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
         }
@@ -201,7 +215,7 @@ namespace DorvoRix.ViewModels.Panic
         void UpdateCanSend()
         {
             OnPropertyChanged(nameof(IsConnected));
-            sendMessageCommand = new Command<string>(SendMessageAsync, CanSendMessage);
+            sendMessageCommand ??= new Command<string>(SendMessageAsync, CanSendMessage);
             sendMessageCommand.ChangeCanExecute();
             Console.WriteLine($"Websocket state {client.State}");
         }
