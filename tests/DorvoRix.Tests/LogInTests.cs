@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Syncfusion.XForms.Graphics;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -20,8 +22,13 @@ namespace DorvoRix.Tests
             using (var app = new AppSession(withServer: false))
             {
                 app.See("Customised for you");
+                var gradient = ((IElementController)Phone.CurrentPage).Descendants().OfType<SfGradientView>().Single();
+                var styledOffTheMainThread = (bool?)null;
+                gradient.PropertyChanged += (sender, e) => styledOffTheMainThread ??= e.PropertyName == "Style" ? Device.IsInvokeRequired : null;
                 app.Tap("NEXT");
                 app.See("Track what matters most");
+                Assert.True(Phone.RunUntil(() => styledOffTheMainThread != null, TimeSpan.FromSeconds(10)), "the gradient did not change");
+                Assert.False(styledOffTheMainThread, "the gradient changed off the main thread");
                 app.Tap("NEXT");
                 app.See("Request OTP");
                 app.Tap("Walkthrough");
