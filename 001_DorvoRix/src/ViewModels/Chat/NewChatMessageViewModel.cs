@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -228,8 +229,8 @@ namespace DorvoRix.ViewModels.Chat
 
             if (location != null)
             {
-                chatRequestModel.Message.Latitude = location.Latitude.ToString();
-                chatRequestModel.Message.Longitude = location.Longitude.ToString();
+                chatRequestModel.Message.Latitude = location.Latitude.ToString(CultureInfo.InvariantCulture);
+                chatRequestModel.Message.Longitude = location.Longitude.ToString(CultureInfo.InvariantCulture);
             }
 
             chatRequestModel.SentFromID = Xamarin.Essentials.Preferences.Get("UserId", 0).ToString();
