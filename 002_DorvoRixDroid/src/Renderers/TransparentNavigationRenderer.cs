@@ -21,11 +21,9 @@ namespace DorvoRix.Droid.Renderers
         {
             base.OnLayout(changed, l, t, r, b);
 
-            var height = b - t;
-
             // The container area is the whole renderer size converted to device-independent units,
             // so pages get no toolbar offset and lay out under it.
-            PageController.ContainerArea = new Rectangle(0,0,Context.FromPixels(r - l), Context.FromPixels(height));
+            PageController.ContainerArea = new Rectangle(0,0,Context.FromPixels(r - l), Context.FromPixels(b - t));
 
 
             for (int i = 0; i < ChildCount; i++)
