@@ -125,33 +125,33 @@ namespace DorvoRix.ViewModels.Claims
         /// Commands are assigned once in the constructor. The setter only raises a change
         /// notification when a different command instance is set.
         /// </summary>
-        public Command FastTrackWindscreenClaimCommand { get => ctr; set { if (object.Equals(ctr, value)) return; ctr = value; OnPropertyChanged(); } }
-        Command ctr;
+        public Command FastTrackWindscreenClaimCommand { get => _fastTrackWindscreenClaimCommand; set { if (object.Equals(_fastTrackWindscreenClaimCommand, value)) return; _fastTrackWindscreenClaimCommand = value; OnPropertyChanged(); } }
+        Command _fastTrackWindscreenClaimCommand;
 
-        public Command GoToSelfServiceCommand { get => ctt; set { if (object.Equals(ctt, value)) return; ctt = value; OnPropertyChanged(); } }
-        Command ctt;
+        public Command GoToSelfServiceCommand { get => _goToSelfServiceCommand; set { if (object.Equals(_goToSelfServiceCommand, value)) return; _goToSelfServiceCommand = value; OnPropertyChanged(); } }
+        Command _goToSelfServiceCommand;
 
-        public Command GotoNewFastTrackClaimPageCommand { get => ctu; set { if (object.Equals(ctu, value)) return; ctu = value; OnPropertyChanged(); } }
-        Command ctu;
+        public Command GotoNewFastTrackClaimPageCommand { get => _gotoNewFastTrackClaimPageCommand; set { if (object.Equals(_gotoNewFastTrackClaimPageCommand, value)) return; _gotoNewFastTrackClaimPageCommand = value; OnPropertyChanged(); } }
+        Command _gotoNewFastTrackClaimPageCommand;
 
         /// <summary>
         /// GotoClaimHistoryCommand is never assigned in this class, so it stays null and a control
         /// bound to it does nothing.
         /// </summary>
-        public Command GotoClaimHistoryCommand { get => ctv; set { if (object.Equals(ctv, value)) return; ctv = value; OnPropertyChanged(); } }
-        Command ctv;
+        public Command GotoClaimHistoryCommand { get => _gotoClaimHistoryCommand; set { if (object.Equals(_gotoClaimHistoryCommand, value)) return; _gotoClaimHistoryCommand = value; OnPropertyChanged(); } }
+        Command _gotoClaimHistoryCommand;
 
-        public Command FastTrackGeyserClaimCommand { get => ctw; set { if (object.Equals(ctw, value)) return; ctw = value; OnPropertyChanged(); } }
-        Command ctw;
+        public Command FastTrackGeyserClaimCommand { get => _fastTrackGeyserClaimCommand; set { if (object.Equals(_fastTrackGeyserClaimCommand, value)) return; _fastTrackGeyserClaimCommand = value; OnPropertyChanged(); } }
+        Command _fastTrackGeyserClaimCommand;
 
-        public Command NatisLinkCommand { get => ctx; set { if (object.Equals(ctx, value)) return; ctx = value; OnPropertyChanged(); } }
+        public Command NatisLinkCommand { get => _natisLinkCommand; set { if (object.Equals(_natisLinkCommand, value)) return; _natisLinkCommand = value; OnPropertyChanged(); } }
 
-        Command ctx;
+        Command _natisLinkCommand;
         public Command DHAeHomeLinkCommand { get; set; }
 
-        public Command FinesLinkCommand { get => cty; set { if (object.Equals(cty, value)) return; cty = value; OnPropertyChanged(); } }
+        public Command FinesLinkCommand { get => _finesLinkCommand; set { if (object.Equals(_finesLinkCommand, value)) return; _finesLinkCommand = value; OnPropertyChanged(); } }
         
-        Command cty;
+        Command _finesLinkCommand;
 
         private async void FastTrackWindscreenClaimClicked(object obj)
         {
@@ -202,10 +202,10 @@ namespace DorvoRix.ViewModels.Claims
         private async void NatisLink_Clicked(object obj)
         {
 
-            string returnvalue = AppSettingsManager.Settings["NatisLink"];
+            string natisLink = AppSettingsManager.Settings["NatisLink"];
             // new Uri throws UriFormatException for a relative or malformed setting and
             // ArgumentNullException for a null one, before OpenBrowser's catch can handle it.
-            Uri uri = new Uri(returnvalue);
+            Uri uri = new Uri(natisLink);
             await OpenBrowser(uri);
 
         }
@@ -213,8 +213,8 @@ namespace DorvoRix.ViewModels.Claims
         private async void FinesLink_Clicked(object obj)
         {
 
-            string returnvalue = AppSettingsManager.Settings["FinesLink"];
-            Uri uri = new Uri(returnvalue);
+            string finesLink = AppSettingsManager.Settings["FinesLink"];
+            Uri uri = new Uri(finesLink);
             await OpenBrowser(uri);
 
         }

@@ -196,123 +196,123 @@ namespace DorvoRix.ViewModels.Claims
 
         #region OTHER PROPERTIES
 
-        private ValidatableObject<string> cvg = new ValidatableObject<string>();
-        private ValidatableObject<string> cvh = new ValidatableObject<string>();
-        private ValidatableObject<string> cvi = new ValidatableObject<string>();
-        private ValidatablePair<string> cvj = new ValidatablePair<string>();
-        private ValidatableObject<string> cvk = new ValidatableObject<string>();
-        private ValidatableObject<DateTime> cvl = new ValidatableObject<DateTime>() { Value = DateTime.Now };
-        private ValidatableObject<string> cvm = new ValidatableObject<string>();
-        private ValidatableObject<string> cvn = new ValidatableObject<string>();
-        private ValidatableObject<string> cvo = new ValidatableObject<string>();
-        private ValidatableObject<string> cvp = new ValidatableObject<string>();
+        private ValidatableObject<string> _name = new ValidatableObject<string>();
+        private ValidatableObject<string> _idNumber = new ValidatableObject<string>();
+        private ValidatableObject<string> _cellphone = new ValidatableObject<string>();
+        private ValidatablePair<string> _emailAddress = new ValidatablePair<string>();
+        private ValidatableObject<string> _address = new ValidatableObject<string>();
+        private ValidatableObject<DateTime> _dateOfLoss = new ValidatableObject<DateTime>() { Value = DateTime.Now };
+        private ValidatableObject<string> _policyNumber = new ValidatableObject<string>();
+        private ValidatableObject<string> _excess = new ValidatableObject<string>();
+        private ValidatableObject<string> _incidentAddress = new ValidatableObject<string>();
+        private ValidatableObject<string> _incidentDescription = new ValidatableObject<string>();
 
         public ValidatableObject<string> Name
         {
-            get => cvg;
+            get => _name;
             set
             {
-                if (Equals(cvg, value)) return;
-                cvg = value;
+                if (Equals(_name, value)) return;
+                _name = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> IdNumber
         {
-            get => cvh;
+            get => _idNumber;
             set
             {
-                if (Equals(cvh, value)) return;
-                cvh = value;
+                if (Equals(_idNumber, value)) return;
+                _idNumber = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> Cellphone
         {
-            get => cvi;
+            get => _cellphone;
             set
             {
-                if (Equals(cvi, value)) return;
-                cvi = value;
+                if (Equals(_cellphone, value)) return;
+                _cellphone = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatablePair<string> EmailAddress
         {
-            get => cvj;
+            get => _emailAddress;
             set
             {
-                if (Equals(cvj, value)) return;
-                cvj = value;
+                if (Equals(_emailAddress, value)) return;
+                _emailAddress = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> Address
         {
-            get => cvk;
+            get => _address;
             set
             {
-                if (Equals(cvk, value)) return;
-                cvk = value;
+                if (Equals(_address, value)) return;
+                _address = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<DateTime> DateOfLoss
         {
-            get => cvl;
+            get => _dateOfLoss;
             set
             {
-                if (Equals(cvl, value)) return;
-                cvl = value;
+                if (Equals(_dateOfLoss, value)) return;
+                _dateOfLoss = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> PolicyNumber
         {
-            get => cvm;
+            get => _policyNumber;
             set
             {
-                if (Equals(cvm, value)) return;
-                cvm = value;
+                if (Equals(_policyNumber, value)) return;
+                _policyNumber = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> Excess
         {
-            get => cvn;
+            get => _excess;
             set
             {
-                if (Equals(cvn, value)) return;
-                cvn = value;
+                if (Equals(_excess, value)) return;
+                _excess = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> IncidentAddress
         {
-            get => cvo;
+            get => _incidentAddress;
             set
             {
-                if (Equals(cvo, value)) return;
-                cvo = value;
+                if (Equals(_incidentAddress, value)) return;
+                _incidentAddress = value;
                 OnPropertyChanged();
             }
         }
 
         public ValidatableObject<string> IncidentDescription
         {
-            get => cvp;
+            get => _incidentDescription;
             set
             {
-                if (Equals(cvp, value)) return;
-                cvp = value;
+                if (Equals(_incidentDescription, value)) return;
+                _incidentDescription = value;
                 OnPropertyChanged();
             }
         }
@@ -528,7 +528,7 @@ namespace DorvoRix.ViewModels.Claims
         private async Task SubmitClaimClicked(object obj)
         {
             string response = "";
-            string errorOverideResponse = "Claim sent!";
+            string claimSentMessage = "Claim sent!";
 
             if (!AreFieldsValid())
             {
@@ -538,8 +538,6 @@ namespace DorvoRix.ViewModels.Claims
 
             try
             {
-                var profile = UserProfile;
-
                 ProcessFastTrackGeyserRequest request = new ProcessFastTrackGeyserRequest
                 {
                     ClientName = Name.Value,
@@ -576,7 +574,7 @@ namespace DorvoRix.ViewModels.Claims
 
                 // "Claim sent!" is shown only for a reference number; any other reply is the
                 // service's failure text and is shown as it is.
-                await _messageService.ShowAsync("Geyser Claim (FastTrack)", response.StartsWith("Reference number: ") ? errorOverideResponse : response);
+                await _messageService.ShowAsync("Geyser Claim (FastTrack)", response.StartsWith("Reference number: ") ? claimSentMessage : response);
 
             }
             catch (Exception err)

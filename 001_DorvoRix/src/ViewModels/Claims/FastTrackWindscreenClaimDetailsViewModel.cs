@@ -52,7 +52,7 @@ namespace DorvoRix.ViewModels.Claims
         private string profileBase64Image;
         private string _userProfileModelString;
         private UserModel _userModel;
-        private PolicyInformationModel _policyInformationDTO;
+        private PolicyInformationModel _policyModel;
         private Command _profileImageTappedCommand;
         private PolicyInformationVehicleModel _selectedVehicle;
         private string _selectedRepairType;
@@ -292,8 +292,8 @@ namespace DorvoRix.ViewModels.Claims
 
         public PolicyInformationModel PolicyModel
         {
-            get => _policyInformationDTO;
-            set => SetProperty(ref _policyInformationDTO, value); 
+            get => _policyModel;
+            set => SetProperty(ref _policyModel, value); 
         }
 
         public string HeaderImagePath
@@ -515,7 +515,7 @@ namespace DorvoRix.ViewModels.Claims
             IsBusy = true;
             // This copies every field onto a fresh UserModel with a new GenderModel. Assigning it
             // through UserProfile then raises change notification for the whole profile.
-            UserModel userProfile = new UserModel
+            UserProfile = new UserModel
             {
                 ServerID = UserProfile.ServerID,
                 MainMemberID = UserProfile.MainMemberID,
@@ -554,7 +554,6 @@ namespace DorvoRix.ViewModels.Claims
                 ImageString = UserProfile.ImageString,
                 PolicyNumber = UserProfile.PolicyNumber
             };
-            UserProfile = userProfile;
 
             var tmpProfile = UserProfile;
 
@@ -565,8 +564,7 @@ namespace DorvoRix.ViewModels.Claims
             // DependantId is sent; otherwise DependantId stays 0.
             var memberId = Preferences.Get("UserId", 0);
             int depandantid = 0;
-            var IsDependant = Preferences.Get("isDependant", false);
-            if (IsDependant)
+            if (Preferences.Get("isDependant", false))
             {
                 depandantid = Preferences.Get("DependantId", 0);
                 memberId = 0;
@@ -575,7 +573,7 @@ namespace DorvoRix.ViewModels.Claims
             policyViewRequest.MemberId = memberId;
             policyViewRequest.DependantId = depandantid;
             policyViewRequest.PolicyNumber = tmpProfile.PolicyNumber;
-            policyViewRequest.PolicyAdminSystem = AppSettingsManager.Settings["PolicyAdminSystem"];
+            policyViewRequest.PolicyAdminSystem = policyAdminSystem;
             // A null reply is allowed. PolicyModel then stays an empty model, and every field
             // below falls back to the stored profile.
             policyDetails = await _policyService.GetFastTrackPolicyInfo(policyViewRequest);
@@ -750,10 +748,9 @@ namespace DorvoRix.ViewModels.Claims
             {
                 // The flag carries a failure out of the catch block. The error message is shown
                 // after the catch, and both paths clear IsBusy before the user sees a message.
-                int tryCatchAnchor = 0;
+                int submissionFailed = 0;
                 try
                 {
-                    var profile = this.UserProfile;
                     var request = new ProcessFastTrackWindscreenRequest()
                     {
                         ClientName = this.Name.Value,
@@ -796,10 +793,10 @@ namespace DorvoRix.ViewModels.Claims
                 }
                 catch (Exception ex)
                 {
-                    tryCatchAnchor = 1;
+                    submissionFailed = 1;
                 }
 
-                if (tryCatchAnchor == 1)
+                if (submissionFailed == 1)
                 {
                     IsBusy = false;
                     await _messageService.ShowAsync("Windscreen Claim (FastTrack)", "An error occured. Please Contact our call centre for assistance.");

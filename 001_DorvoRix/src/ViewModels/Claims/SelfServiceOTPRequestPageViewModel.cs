@@ -18,7 +18,7 @@ namespace DorvoRix.ViewModels.Claims
             HeaderImagePath = App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"];
             // Navigation to the PIN entry page is the only action taken on request, and nothing is
             // sent from this method.
-            GoToSelfServiceOTPCommand = new Command(OTPRequestlicked);
+            GoToSelfServiceOTPCommand = new Command(OTPRequestClicked);
         }
 
         public string HeaderImagePath
@@ -43,7 +43,7 @@ namespace DorvoRix.ViewModels.Claims
             }
         }
 
-        private async void OTPRequestlicked(object obj)
+        private async void OTPRequestClicked(object obj)
         {
             // The route name must match the Shell registration of SelfServiceOTPPage.
             await Shell.Current.GoToAsync(nameof(Views.Claims.SelfServiceOTPPage));

@@ -159,9 +159,9 @@ namespace DorvoRix.ViewModels.Home
 
         private async Task<ProductModel> GetPanicProductModel()
         {
-            var product = await GetProducts().ConfigureAwait(false);
+            var products = await GetProducts().ConfigureAwait(false);
             // An empty list gives null, leaving Product unset.
-            return product.FirstOrDefault();
+            return products.FirstOrDefault();
         }
 
         private async Task<List<ProductModel>> GetProducts()

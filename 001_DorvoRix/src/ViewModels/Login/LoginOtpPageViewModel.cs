@@ -168,7 +168,6 @@ namespace DorvoRix.ViewModels.Login
         /// </summary>
         private async void OtpClicked(string SelectedOtp)
         {
-            var otp = SelectedOtp;
             // Busy state and button text are set before validation, so each exit path below must
             // restore all three or the page stays locked.
             this.IsBusy = true;

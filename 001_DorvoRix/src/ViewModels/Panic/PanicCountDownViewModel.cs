@@ -79,13 +79,13 @@ namespace DorvoRix.ViewModels.Panic
             set
             {
                 if ( string.Equals( _productModelString, value, StringComparison.Ordinal ) ) return;
-                string product = Uri.UnescapeDataString( value );
+                string productJson = Uri.UnescapeDataString( value );
                 // The second test is implied by the first, so only empty or whitespace input falls
                 // to a blank ProductModel. Null input throws in UnescapeDataString before reaching
                 // here.
-                if ( !string.IsNullOrEmpty(product) || !string.IsNullOrWhiteSpace(product) )
+                if ( !string.IsNullOrEmpty(productJson) || !string.IsNullOrWhiteSpace(productJson) )
                 {
-                   _productModel = Task.Run( () => JsonConvert.DeserializeObject<ProductModel>( product ) ).Result;
+                   _productModel = Task.Run( () => JsonConvert.DeserializeObject<ProductModel>( productJson ) ).Result;
                 }
                 else
                 {
@@ -260,15 +260,13 @@ namespace DorvoRix.ViewModels.Panic
         {
             _cts = new CancellationTokenSource();
             LabelText = "CANCEL";
-            var panic = new PanicCountDown
+            this.Panic = new PanicCountDown
             {
                 Picture     = "WhiteOval",
                 Date        = DateTime.Now + new TimeSpan(0,0,0,5 ),
                 Creation    = DateTime.Now.AddSeconds(-60),
                 ProductName = this.Product.ProductName
             };
-
-            this.Panic = panic;
         }
 
         private void Restart()

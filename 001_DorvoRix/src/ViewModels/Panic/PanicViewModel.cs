@@ -67,8 +67,7 @@ namespace DorvoRix.ViewModels.Panic
                     Products.Add(item);
                 }
 
-                var itemCount = items.Count;
-                if (itemCount == 0) {
+                if (items.Count == 0) {
                     NoRecordVisable = true;
                 }
             }
@@ -86,8 +85,7 @@ namespace DorvoRix.ViewModels.Panic
             string clientProducts = Preferences.Get("ClientProductList", "");
             
             if(!string.IsNullOrEmpty(clientProducts)) {
-                var items = JsonConvert.DeserializeObject<List<ProductModel>>(clientProducts);
-                return items;
+                return JsonConvert.DeserializeObject<List<ProductModel>>(clientProducts);
             }
             return new List<ProductModel>();
         }

@@ -97,15 +97,15 @@ namespace DorvoRix.ViewModels.Policy
             {
                 if ( string.Equals( _policyInformationModelString, value, StringComparison.Ordinal ) ) return;
 
-                string  policyinfo            = Uri.UnescapeDataString( value );
-                           _policyInformationModel = Task.Run( () => JsonConvert.DeserializeObject<PolicyInformation>( policyinfo ) ).Result;
+                string  policyInfoJson        = Uri.UnescapeDataString( value );
+                           _policyInformationModel = Task.Run( () => JsonConvert.DeserializeObject<PolicyInformation>( policyInfoJson ) ).Result;
                 OnPropertyChanged(nameof(PolicyInformationModelString));
             }
         }
 
         public override Task LoadAsync()
         {
-            LoadProfile();
+            LoadPolicyInfo();
             return base.LoadAsync();
         }
 
@@ -114,9 +114,9 @@ namespace DorvoRix.ViewModels.Policy
         /// reference and raises the change for the bindings. It throws if PolicyInfo is null, which
         /// happens when no "model" query value arrived before load.
         /// </summary>
-        void LoadProfile()
+        void LoadPolicyInfo()
         {
-            var theProfile = new PolicyInformation()
+            PolicyInfo = new PolicyInformation()
             {
                 ProductName        = this.PolicyInfo.ProductName,
                 InsurerName        = this.PolicyInfo.InsurerName,
@@ -129,8 +129,6 @@ namespace DorvoRix.ViewModels.Policy
                 PolicyItems        = this.PolicyInfo.PolicyItems
 
             };
-
-            PolicyInfo = theProfile;
         }
 
         private async void PolicyItemClicked( object obj )

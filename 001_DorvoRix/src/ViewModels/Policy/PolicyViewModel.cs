@@ -32,7 +32,7 @@ namespace DorvoRix.ViewModels.Policy
 
         private TialPolicyModel                        _selectedItem;
         private PolicyView                             _policyResultModel;
-        private PolicyView                             _policyViewModel;
+        private PolicyView                             _policyDataModel;
         private ICommand                               _policyProductSelectedCommand;
         private ICommand                               _policyInformationSelectedCommand;
 
@@ -42,11 +42,11 @@ namespace DorvoRix.ViewModels.Policy
 
         public PolicyView PolicyDataModel
         {
-            get => _policyViewModel;
+            get => _policyDataModel;
             set
             {
-                if ( Equals( _policyViewModel, value ) ) return;
-                SetProperty( ref _policyViewModel, value );
+                if ( Equals( _policyDataModel, value ) ) return;
+                SetProperty( ref _policyDataModel, value );
             }
         }
 
@@ -102,15 +102,15 @@ namespace DorvoRix.ViewModels.Policy
             {
                 if ( PolicyDataModel == null )
                 {
-                    PolicyView _policyViewModel = await GetPolicyView();
+                    PolicyView policyView = await GetPolicyView();
 
                     // A null result means the fetch failed and the alert was already shown; the
                     // user is sent back to the profile menu, and PolicyDataModel stays null so the
                     // next load tries again.
-                    if ( _policyViewModel == null )
+                    if ( policyView == null )
                         await Shell.Current.GoToAsync( "//ProfileMenuPage" );
 
-                    PolicyDataModel = _policyViewModel;
+                    PolicyDataModel = policyView;
                 }
             }
             catch ( Exception )
@@ -186,13 +186,13 @@ namespace DorvoRix.ViewModels.Policy
         async Task<PolicyView> GetPolicyView()
         {
             var policyAdminSystem = AppSettingsManager.Settings["PolicyAdminSystem"];
-            int memberId = Convert.ToInt32(Preferences.Get("UserId", 0 ));
+            int memberId = Preferences.Get("UserId", 0 );
 
             int depandantid = 0;
             // Check if its a dependant
-            if ( Convert.ToBoolean( Preferences.Get( "isDependant", false) ) == true)
+            if ( Preferences.Get( "isDependant", false) )
             {
-                depandantid = Convert.ToInt32(Preferences.Get("DependantId", 0));
+                depandantid = Preferences.Get("DependantId", 0);
                 memberId    = 0;
             }
             var policyViewRequest = new PolicyViewRequestModel();
@@ -200,18 +200,17 @@ namespace DorvoRix.ViewModels.Policy
             policyViewRequest.DependantId = depandantid;
             policyViewRequest.PolicyAdminSystem = policyAdminSystem;
 
-            PolicyViewResultModel policyViewModel = await _policyService.GetClientPolicyView( policyViewRequest );
+            PolicyViewResultModel policyViewResult = await _policyService.GetClientPolicyView( policyViewRequest );
 
             // The service's ResultDescription is not shown; the user only sees a generic message,
             // and null is returned for the caller to handle.
-            if ( !policyViewModel.Success )
+            if ( !policyViewResult.Success )
             {
-                var erroMesage = policyViewModel.ResultDescription;
                 var friendlyError = "Unable to retrieve policy data";
                 await Application.Current.MainPage.DisplayAlert( "Policy View", friendlyError, "Ok" );
                 return null;
             }
-            return policyViewModel.PolicyView;
+            return policyViewResult.PolicyView;
         }
     }
 }
