@@ -108,14 +108,14 @@ namespace DorvoRix.ViewModels
 
         public async void LoadAboutUs()
         {
-            AboutUs = await LoadItemId();
+            AboutUs = await LoadAboutUsModel();
         }
 
         /// <summary>
         /// Never throws: any failure from the fetch comes back as a model whose text is "Failed to
         /// Load Item", so the page always gets something to show.
         /// </summary>
-        public async Task<AboutUsModel> LoadItemId()
+        public async Task<AboutUsModel> LoadAboutUsModel()
         {
             try
             {
@@ -140,7 +140,7 @@ namespace DorvoRix.ViewModels
             // A tenant id of zero or less skips the request entirely and yields an empty model.
             if (tenantId > 0)
             {
-                string htmlInfo = await AboutService.GetAboutUs(Convert.ToInt32(tenantId));
+                string htmlInfo = await AboutService.GetAboutUs(tenantId);
                 string text = HTMLhelper.RemoveHTML(htmlInfo);
 
                 // The HTML is stripped first, so a reply made only of markup or whitespace also
@@ -148,11 +148,10 @@ namespace DorvoRix.ViewModels
                 if (string.IsNullOrEmpty(text) || string.IsNullOrWhiteSpace(text))
                     text = "Information unavailable. Please contact your broker.";
 
-                var about = new AboutUsModel()
+                return new AboutUsModel()
                 {
                     AboutUsHtml = text
                 };
-                return about;
             }
             else
             {

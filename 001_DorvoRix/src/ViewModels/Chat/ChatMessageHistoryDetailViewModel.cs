@@ -140,10 +140,10 @@ namespace DorvoRix.ViewModels.Chat
 
                 // The query value arrives URL-encoded; for example "%7B%22a%22%3A1%7D" becomes
                 // {"a":1} before JSON parsing.
-                var chatDetail = Uri.UnescapeDataString(value);
+                var chatDetailJson = Uri.UnescapeDataString(value);
                 // .Result blocks the calling thread until parsing finishes, and a JSON error
                 // surfaces wrapped in an AggregateException.
-                _chatDetail = Task.Run(() => JsonConvert.DeserializeObject<ChatDetail>(chatDetail)).Result;
+                _chatDetail = Task.Run(() => JsonConvert.DeserializeObject<ChatDetail>(chatDetailJson)).Result;
 
                 // Raises the notification for ChatDetailString, not for ChatDetailProfile, even
                 // though _chatDetail is what changed.
@@ -282,8 +282,7 @@ namespace DorvoRix.ViewModels.Chat
 
         async Task<List<ChatMessage>> GenerateItems()
         {
-            var items = await GenerateMessageDetails();
-            return items;
+            return await GenerateMessageDetails();
         }
 
         /// <summary>
@@ -364,12 +363,10 @@ namespace DorvoRix.ViewModels.Chat
 
         public string ReplaceBRwithNewline(string txtVal)
         {
-            string output = "";
             // Matches only these four exact lowercase spellings; "<br>" or "<BR/>" stay in the
             // text. A null input throws.
             Regex regex = new Regex(@"(<br />|<br/>|</ br>|</br>)");
-            output = regex.Replace(txtVal, Environment.NewLine);
-            return output;
+            return regex.Replace(txtVal, Environment.NewLine);
         }
         #endregion
     }

@@ -95,11 +95,11 @@ namespace DorvoRix.ViewModels.Chat
                 Console.WriteLine(exc);
                 loggingService?.Debug($"{exc}");
             }                        
-            var st = client.State;
+            var state = client.State;
             // This runs after the connect attempt so that IsConnected and the send command reflect
             // the socket's new state.
             RaisePropertyChanged();
-            if (st != WebSocketState.Open)
+            if (state != WebSocketState.Open)
                 return;
 
             // process messages received from the server
@@ -137,8 +137,7 @@ namespace DorvoRix.ViewModels.Chat
                                 // characters makes Remove throw, and the outer catch rethrows
                                 // that.
                                 cleanMessage = cleanMessage.Remove(0, 1);
-                                var x = cleanMessage.Length;
-                                cleanMessage = cleanMessage.Remove(x - 1, 1);
+                                cleanMessage = cleanMessage.Remove(cleanMessage.Length - 1, 1);
 
                                 try
                                 {
@@ -490,12 +489,10 @@ namespace DorvoRix.ViewModels.Chat
 
         public string ReplaceBRwithNewline(string txtVal )
         {
-            string NewtxtVal = "";
             // Four spellings of a line-break tag are matched, and each becomes the platform
             // newline. For example, "a<br/>b" becomes "a", newline, "b".
             Regex reg = new Regex("(<br />|<br/>|</ br>|</br>)");
-            NewtxtVal = reg.Replace(txtVal, System.Environment.NewLine);
-            return NewtxtVal;
+            return reg.Replace(txtVal, System.Environment.NewLine);
         }
 
         #region Helpers

@@ -30,7 +30,7 @@ namespace DorvoRix.ViewModels.Chat
         private string messageText;
         private ChatRequestDTO _chatRequest;
         private ChatModel _chatModel;
-        private string dcg;
+        private string profileIdValue;
 
         #region Services
 
@@ -42,17 +42,15 @@ namespace DorvoRix.ViewModels.Chat
 
         private string profileId
         {
-            get => dcg;
+            get => profileIdValue;
             set
             {
-                var parameterChanged = this;
-
-                if (string.Equals(dcg, value, StringComparison.Ordinal))
+                if (string.Equals(profileIdValue, value, StringComparison.Ordinal))
                     return;
 
-                dcg = value;
-                parameterChanged.OnPropertyChanged(nameof(ProfileId));
-                parameterChanged.OnPropertyChanged(nameof(profileId));
+                profileIdValue = value;
+                OnPropertyChanged(nameof(ProfileId));
+                OnPropertyChanged(nameof(profileId));
             }
         }
 
@@ -88,7 +86,7 @@ namespace DorvoRix.ViewModels.Chat
             LoadChatCommand = new Command(async () => await ExecuteLoadChatCommand());
             messages = new ObservableCollection<MessageDTO>();
             SendCommand = new Command(SendClicked);
-            var corpId = Preferences.Get("UserIdNumber", "invalid");
+            var userIdNumber = Preferences.Get("UserIdNumber", "invalid");
             var memberId = Preferences.Get("UserId", 0);
 
             var chatUri = $"{DefaultSettings.WebsocketUri}{memberId}";
@@ -102,37 +100,33 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command SendCommand
         {
-            get => dch;
+            get => _sendCommand;
             set
             {
-                var changed = this;
-
-                if (Equals(dch, value))
+                if (Equals(_sendCommand, value))
                     return;
 
-                dch = value;
-                changed.OnPropertyChanged(nameof(SendCommand));
+                _sendCommand = value;
+                OnPropertyChanged(nameof(SendCommand));
             }
         }
 
-        private Command dch;
+        private Command _sendCommand;
 
         public Command BackCommand
         {
-            get => dci;
+            get => _backCommand;
             set
             {
-                var changed = this;
-
-                if (Equals(dci, value))
+                if (Equals(_backCommand, value))
                     return;
 
-                dci = value;
-                changed.OnPropertyChanged(nameof(BackCommand));
+                _backCommand = value;
+                OnPropertyChanged(nameof(BackCommand));
             }
         }
 
-        private Command dci;
+        private Command _backCommand;
 
         public string MessageText
         {
@@ -426,8 +420,7 @@ namespace DorvoRix.ViewModels.Chat
                 {
                     var msg = msgDto.Message;
                     var messages = msg.Split(new string[] { chatMessageSeparator }, StringSplitOptions.None);
-                    var id = messages[0];
-                    sessionId = id;
+                    sessionId = messages[0];
                 }
             }
             catch (Exception e)
@@ -442,8 +435,7 @@ namespace DorvoRix.ViewModels.Chat
             Console.WriteLine("GetChatSessionIdFromWaitingMessage Started");
             try
             {
-                var result = message;
-                int indexForResult = result.IndexOf("Waiting for call centre agent to respond--;--");
+                int indexForResult = message.IndexOf("Waiting for call centre agent to respond--;--");
                 if (indexForResult > -1)
                 {
                     var msgDto = JsonConvert.DeserializeObject<ChatMessageModel>(message);
@@ -451,8 +443,7 @@ namespace DorvoRix.ViewModels.Chat
                     {
                         var msg = msgDto.Message;
                         var messages = msg.Split(new string[] { chatMessageSeparator }, StringSplitOptions.None);
-                        var id = messages[1];
-                        sessionId = id;
+                        sessionId = messages[1];
                     }
                 }
             }
@@ -478,8 +469,7 @@ namespace DorvoRix.ViewModels.Chat
                 {
                     var msg = msgDto.Message;
                     var messages = msg.Split(new string[] { chatMessageSeparator }, StringSplitOptions.None);
-                    var result = message;
-                    int indexForResult = result.IndexOf("Waiting for call centre agent to respond--;--");
+                    int indexForResult = message.IndexOf("Waiting for call centre agent to respond--;--");
 
                     if (indexForResult > -1)
                     {

@@ -131,14 +131,13 @@ namespace DorvoRix.ViewModels.Chat
 
                 // The location values are copied from the request's Message at this point, so a
                 // location set later is not reflected here.
-                var clientSessionModel = new ChatModel()
+                ChatSessionModel = new ChatModel()
                 {
                     DeviceLocationLatitude = request.Message.Latitude,
                     DeviceLocationLongitude = request.Message.Longitude,
                     MemberId = request.SentFromID,
                     MemberCellPhone = request.SentFromName,
                 };
-                ChatSessionModel = clientSessionModel;
 
                 // After 30 seconds without a message, or 30 seconds after an error, the client
                 // tries to reconnect.
@@ -193,7 +192,7 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command SendCommand { get => _sendCommand;
             set {
-                if (Object.Equals((object) _sendCommand, (object) value))
+                if (Object.Equals(_sendCommand, value))
                     return;
 
                 _sendCommand = value;
@@ -201,7 +200,7 @@ namespace DorvoRix.ViewModels.Chat
             }
         }
         public Command BackCommand { get => _backCommand; set {
-                if (Object.Equals((object) _backCommand, (object) value))
+                if (Object.Equals(_backCommand, value))
                     return;
 
                 _backCommand = value;
@@ -443,8 +442,7 @@ namespace DorvoRix.ViewModels.Chat
                     // Using a different separator to avoid confusion later in conent.
                     string[] messages = msg.Split(new string[] { chatMessageSeparator }, StringSplitOptions.None);
                     
-                    var id = messages[0];
-                    sessionId = id;
+                    sessionId = messages[0];
                 }
             }
             catch(Exception e)
@@ -464,9 +462,7 @@ namespace DorvoRix.ViewModels.Chat
             Console.WriteLine("GetChatSessionIdFromWaitingMessage Started");
             try
             {
-                var result = message;
-
-                int indexForResult = result.IndexOf("Waiting for call centre agent to respond--;--");
+                int indexForResult = message.IndexOf("Waiting for call centre agent to respond--;--");
 
                 if (indexForResult > -1)
                 {
@@ -477,8 +473,7 @@ namespace DorvoRix.ViewModels.Chat
                         // >#--;--<
                         string[] messages = msg.Split(new string[] { chatMessageSeparator }, StringSplitOptions.None);
 
-                        var id = messages[1];
-                        sessionId = id;
+                        sessionId = messages[1];
                     }
                 }
 
@@ -510,9 +505,7 @@ namespace DorvoRix.ViewModels.Chat
 
                     string[] messages = msg.Split(new string[] { chatMessageSeparator }, StringSplitOptions.None);
 
-                    var result = message;
-
-                    int indexForResult = result.IndexOf("Waiting for call centre agent to respond--;--");
+                    int indexForResult = message.IndexOf("Waiting for call centre agent to respond--;--");
 
                     if (indexForResult > -1)
                     {
@@ -708,10 +701,8 @@ namespace DorvoRix.ViewModels.Chat
         /// </summary>
         public string ReplaceBRwithNewline(string txtVal)
         {
-            string returnVal = "";
             Regex reg = new Regex("(<br />|<br/>|</ br>|</br>)");
-            returnVal = reg.Replace(txtVal, System.Environment.NewLine);
-            return returnVal;
+            return reg.Replace(txtVal, System.Environment.NewLine);
         }
 
         private static readonly ManualResetEvent ExitEvent = new ManualResetEvent(false);

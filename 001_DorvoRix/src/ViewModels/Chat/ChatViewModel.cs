@@ -73,7 +73,7 @@ namespace DorvoRix.ViewModels.Chat
             }
         }
         public Command LiveChatCommand { get => liveChatCommand; set {
-                if (Object.Equals((object) liveChatCommand, (object) value))
+                if (Object.Equals(liveChatCommand, value))
                     return;
 
                 liveChatCommand = value;
@@ -83,7 +83,7 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command ChatHistoryCommand { get => chatHistoryCommand;
             set {
-                if (Object.Equals((object) chatHistoryCommand, (object) value))
+                if (Object.Equals(chatHistoryCommand, value))
                     return;
 
                 chatHistoryCommand = value;
@@ -93,7 +93,7 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command AppNotificationsCommand { get => appNotificationsCommand; 
             set {
-                if (Object.Equals((object) appNotificationsCommand, (object) value))
+                if (Object.Equals(appNotificationsCommand, value))
                     return;
 
                 appNotificationsCommand = value;
@@ -103,7 +103,7 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command EditCommand { get => editCommand;
             set {
-                if (Object.Equals((object) editCommand, (object) value))
+                if (Object.Equals(editCommand, value))
                     return;
 
                 editCommand = value;
@@ -113,7 +113,7 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command ViewAllCommand { get => viewAllCommand;
             set {
-                if (Object.Equals((object) viewAllCommand, (object) value))
+                if (Object.Equals(viewAllCommand, value))
                     return;
 
                 viewAllCommand = value;
@@ -123,7 +123,7 @@ namespace DorvoRix.ViewModels.Chat
 
         public Command MediaImageCommand { get => mediaImageCommand;
             set {
-                if (Object.Equals((object) mediaImageCommand, (object) value))
+                if (Object.Equals(mediaImageCommand, value))
                     return;
 
                 mediaImageCommand = value;

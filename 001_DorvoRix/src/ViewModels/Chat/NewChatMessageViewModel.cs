@@ -461,7 +461,7 @@ namespace DorvoRix.ViewModels.Chat
         private async void getChatSessionIdFromWaitingMessage(string message)
         {
             string result = message;
-            string rsindexof = "\",\"command\"";
+            string commandMarker = "\",\"command\"";
             string checkInMessage = "Waiting for call centre agent to respond--;--";
             var _lengthForString = checkInMessage.Length;
 
@@ -484,15 +484,15 @@ namespace DorvoRix.ViewModels.Chat
         private async void getChatSessionIdFromContentMessage(string message)
         {
             string result = message;
-            string indexOfMessage = "\"{\"message\":\"";
-            var _lengthOfIndexMesage = indexOfMessage.Length;
-            string rsindexof = "--;--";
+            string messagePrefix = "\"{\"message\":\"";
+            var messagePrefixLength = messagePrefix.Length;
+            string separator = "--;--";
             {
-                var _indexForResult = result.IndexOf(indexOfMessage);
+                var _indexForResult = result.IndexOf(messagePrefix);
                 if (_indexForResult > -1)
                 {
-                    var _startIndex = _indexForResult + _lengthOfIndexMesage;
-                    var _endIndex = result.IndexOf(rsindexof, _startIndex);
+                    var _startIndex = _indexForResult + messagePrefixLength;
+                    var _endIndex = result.IndexOf(separator, _startIndex);
                     result = _endIndex > -1 ? result.Substring(_startIndex, _endIndex - _startIndex) : string.Empty;
                     if (!string.IsNullOrEmpty(result))
                     {
@@ -509,10 +509,10 @@ namespace DorvoRix.ViewModels.Chat
         private async void getChatSessionAgentIdFromMessage(string message)
         {
             string result = message;
-            string indexOfMessage = "sentFromID\":\"";
-            var _lengthOfIndexMesage = indexOfMessage.Length;
+            string messagePrefix = "sentFromID\":\"";
+            var messagePrefixLength = messagePrefix.Length;
             {
-                var _indexForResult = result.IndexOf(indexOfMessage);
+                var _indexForResult = result.IndexOf(messagePrefix);
                 if (_indexForResult > -1)
                 {
                     var _msgDto = JsonConvert.DeserializeObject<SendChatMessageRequestDTO>(message.Trim('"'));

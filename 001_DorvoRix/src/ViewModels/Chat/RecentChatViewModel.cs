@@ -262,12 +262,12 @@ namespace DorvoRix.ViewModels.Chat
             int depandantid = 0;
             if (Preferences.Get("isDependant", false))
             {
-                depandantid = Convert.ToInt32(Preferences.Get("DependantId", 0));
+                depandantid = Preferences.Get("DependantId", 0);
                 memberId = 0;
             }
 
 
-            var chatHistoryList = await ChatService.GetChatHistory(Convert.ToInt32(memberId), depandantid);
+            var chatHistoryList = await ChatService.GetChatHistory(memberId, depandantid);
 
             List<ChatDetail> chatList = new List<ChatDetail>();
 
@@ -340,14 +340,10 @@ namespace DorvoRix.ViewModels.Chat
 
         public string ReplaceBRwithNewline(string txtVal)
         {
-            string newVal = "";
-
             System.Text.RegularExpressions.Regex regex =
                 new System.Text.RegularExpressions.Regex("(<br />|<br/>|</ br>|</br>)");
 
-            newVal = regex.Replace(txtVal, Environment.NewLine);
-
-            return newVal;
+            return regex.Replace(txtVal, Environment.NewLine);
         }
 
         #endregion
