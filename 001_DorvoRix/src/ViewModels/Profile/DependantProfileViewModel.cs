@@ -116,11 +116,11 @@ namespace DorvoRix.ViewModels.Profile
 
                 // The query value reaches this setter URL-escaped and has to be unescaped before
                 // JSON parsing. For example, "%7B%22Name%22%3A%22A%22%7D" becomes {"Name":"A"}.
-                var dependantProfile = Uri.UnescapeDataString(value);
+                var dependantJson = Uri.UnescapeDataString(value);
                 // This writes the field directly and bypasses DependantProfile, so no
                 // PropertyChanged is raised for DependantProfile. Bindings see the model only
                 // after LoadProfile reassigns it.
-                _dependantModel = Task.Run(() => JsonConvert.DeserializeObject<DependantModel>(dependantProfile)).Result;
+                _dependantModel = Task.Run(() => JsonConvert.DeserializeObject<DependantModel>(dependantJson)).Result;
 
                 OnPropertyChanged(nameof(DependantProfileModelString));
             }
@@ -511,8 +511,7 @@ namespace DorvoRix.ViewModels.Profile
             // The non-short-circuit & makes every field run Validate, so all error messages appear
             // together. With && the first invalid field would hide the rest. Language, Gender,
             // FullName and ImageString are never validated.
-            var isValid = Relationship.Validate() & Name.Validate() & Surname.Validate() & IdNumber.Validate() & Cellphone.Validate() & EmailAddress.Validate() & AlternateNumber.Validate();
-            return isValid;
+            return Relationship.Validate() & Name.Validate() & Surname.Validate() & IdNumber.Validate() & Cellphone.Validate() & EmailAddress.Validate() & AlternateNumber.Validate();
         }
 
         async void EditImageClicked(object obj)

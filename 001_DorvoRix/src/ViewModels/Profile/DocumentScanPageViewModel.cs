@@ -279,13 +279,12 @@ namespace DorvoRix.ViewModels.Profile
                 int imageType = 1;
                 String base64Image = Convert.ToBase64String(imageData);
 
-                int currentUserId = Convert.ToInt32(userId);
                 Console.WriteLine("USERID" + userId);
 
                 var client = new HttpClient();
                 var url = App.BaseUrl + "/api/DocumentScan/DriversLicense";
 
-                var data = new StringContent(JsonConvert.SerializeObject(new { base64Image, imageType, userId = Convert.ToInt32(userId) }));
+                var data = new StringContent(JsonConvert.SerializeObject(new { base64Image, imageType, userId }));
 
 
 

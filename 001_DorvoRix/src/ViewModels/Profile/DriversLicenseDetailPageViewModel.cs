@@ -439,43 +439,41 @@ namespace DorvoRix.ViewModels.Profile
         /// JsonConvert throw, and that exception leaves through the Content setter to whoever
         /// assigned it.
         /// </summary>
-        private void loadContent(string getContent)
+        private void loadContent(string licenseJson)
         {
-            var jsonContent = JsonConvert.DeserializeObject<DriversLicenseDTO>(getContent);
+            var parsedLicense = JsonConvert.DeserializeObject<DriversLicenseDTO>(licenseJson);
             // Fields are copied one by one into a new DTO, so a field added to DriversLicenseDTO
-            // is dropped here unless it is also added to this list.
-            var entireContent = new DriversLicenseDTO()
+            // is dropped here unless it is also added to this list. Assigned through the property
+            // rather than the field so that bindings on License are told of the new value.
+            License = new DriversLicenseDTO()
             {
-                HaloDriversLicenceID = jsonContent.HaloDriversLicenceID,
-                HaloMemberID = jsonContent.HaloMemberID,
-                HaloDependantID = jsonContent.HaloDependantID,
-                IDNumber= jsonContent.IDNumber,
-                Surname = jsonContent.Surname,
-                Initials= jsonContent.Initials,
-                Gender = jsonContent.Gender,
-                DriverRestrictions1 = jsonContent.DriverRestrictions1,
-                DateOfBirth = jsonContent.DateOfBirth,
-                CertificateNumber = jsonContent.CertificateNumber,
-                CountryOfIssue = jsonContent.CountryOfIssue,
-                IssueNumber = jsonContent.IssueNumber,
-                ValidFrom = jsonContent.ValidFrom,
-                ValidTo = jsonContent.ValidTo,
-                PDPCategory = jsonContent.PDPCategory,
-                PDPValidTo = jsonContent.PDPValidTo,
-                Class1VehicleCode = jsonContent.Class1VehicleCode,
-                Class1VehicleRestrictions = jsonContent.Class1VehicleRestrictions,
-                Class1FirstIssueDate = jsonContent.Class1FirstIssueDate,
-                Class2VehicleCode = jsonContent.Class2VehicleCode,
-                Class2VehicleRestrictions = jsonContent.Class2VehicleRestrictions,
-                Class2FirstIssueDate = jsonContent.Class2FirstIssueDate,
-                Class3VehicleCode = jsonContent.Class3VehicleCode,
-                Class3VehicleRestrictions = jsonContent.Class3VehicleRestrictions,
-                Class3FirstIssueDate = jsonContent.Class3FirstIssueDate,
-                LicencePhoto = jsonContent.LicencePhoto
+                HaloDriversLicenceID = parsedLicense.HaloDriversLicenceID,
+                HaloMemberID = parsedLicense.HaloMemberID,
+                HaloDependantID = parsedLicense.HaloDependantID,
+                IDNumber= parsedLicense.IDNumber,
+                Surname = parsedLicense.Surname,
+                Initials= parsedLicense.Initials,
+                Gender = parsedLicense.Gender,
+                DriverRestrictions1 = parsedLicense.DriverRestrictions1,
+                DateOfBirth = parsedLicense.DateOfBirth,
+                CertificateNumber = parsedLicense.CertificateNumber,
+                CountryOfIssue = parsedLicense.CountryOfIssue,
+                IssueNumber = parsedLicense.IssueNumber,
+                ValidFrom = parsedLicense.ValidFrom,
+                ValidTo = parsedLicense.ValidTo,
+                PDPCategory = parsedLicense.PDPCategory,
+                PDPValidTo = parsedLicense.PDPValidTo,
+                Class1VehicleCode = parsedLicense.Class1VehicleCode,
+                Class1VehicleRestrictions = parsedLicense.Class1VehicleRestrictions,
+                Class1FirstIssueDate = parsedLicense.Class1FirstIssueDate,
+                Class2VehicleCode = parsedLicense.Class2VehicleCode,
+                Class2VehicleRestrictions = parsedLicense.Class2VehicleRestrictions,
+                Class2FirstIssueDate = parsedLicense.Class2FirstIssueDate,
+                Class3VehicleCode = parsedLicense.Class3VehicleCode,
+                Class3VehicleRestrictions = parsedLicense.Class3VehicleRestrictions,
+                Class3FirstIssueDate = parsedLicense.Class3FirstIssueDate,
+                LicencePhoto = parsedLicense.LicencePhoto
             };
-            // Assigned through the property rather than the field so that bindings on License are
-            // told of the new value.
-            License = entireContent;
         }
 
         #endregion

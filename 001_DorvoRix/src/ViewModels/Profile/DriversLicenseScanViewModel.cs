@@ -282,8 +282,7 @@ namespace DorvoRix.ViewModels.Profile {
         private async void LoadLicenses() {
             IsBusy = true;
             try {
-                ObservableCollection<DriversLicenseDTO> _licenses = await GetDriversLicenses();
-                Licenses = _licenses;
+                Licenses = await GetDriversLicenses();
                 return;
             }
             catch (Exception ex) {

@@ -560,7 +560,6 @@ namespace DorvoRix.ViewModels.Profile
 
         private void ImageClicked(object obj)
         {
-            var parameter = 1;
         }
 
         private async Task ProfileEditClicked()

@@ -77,10 +77,10 @@ namespace DorvoRix.ViewModels.Profile
             HeaderImagePath = (App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"]);
             ProfileImage = AppSettingsManager.Settings["DefaultProfileImage"];
             BackgroundImage = "Sky-Image.png";
-            string getDefaultImageAsPersonal  = DefaultSettings.DefaultProfileImage;
+            string defaultImage  = DefaultSettings.DefaultProfileImage;
             // The photo is a base64 string kept under "ImageString"; with none stored, the default
             // profile image from DefaultSettings is shown.
-            ProfileBase64Image = Preferences.Get("ImageString", getDefaultImageAsPersonal);
+            ProfileBase64Image = Preferences.Get("ImageString", defaultImage);
 
             ProfileName = Preferences.Get("UserName", "Name") +' '+ Preferences.Get("UserSurname", "Surname");
            MobileNumber = Preferences.Get("UserMobileNumber", "+27 (-)-- ----");
@@ -141,8 +141,7 @@ namespace DorvoRix.ViewModels.Profile
                 // GetDependants returns null when the cached list deserializes to no items;
                 // items.Count then throws and is caught and logged below, so NoRecordVisable is
                 // not set on that path.
-                int itemCount = items.Count;
-                if (itemCount == 0)
+                if (items.Count == 0)
                 {
                     this.NoRecordVisable = true;
                 }
@@ -418,13 +417,13 @@ namespace DorvoRix.ViewModels.Profile
         async Task<List<DependantModel>> GetDependants()
         {
 
-            string dependants = Preferences.Get("DependantList", "");
-            if (!string.IsNullOrEmpty(dependants))
+            string cachedDependants = Preferences.Get("DependantList", "");
+            if (!string.IsNullOrEmpty(cachedDependants))
             {
                
                 // A cached value that is not valid JSON for this list throws here; the caller
                 // catches and logs it.
-                var items = JsonConvert.DeserializeObject<List<DependantModel>>(dependants);
+                var items = JsonConvert.DeserializeObject<List<DependantModel>>(cachedDependants);
                 if (items.Count>0)
                     {
                
@@ -440,7 +439,6 @@ namespace DorvoRix.ViewModels.Profile
             }
 
            
-            int prefUserId = Preferences.Get("UserId",0);
             int userid = Preferences.Get("UserId", 0);
             int tenantid = DefaultSettings.GalvaVik_TenantId;
         
@@ -458,7 +456,7 @@ namespace DorvoRix.ViewModels.Profile
                     DependantModel dependantProfile = new DependantModel()
                     {
                         MainMemberUserId = userid,
-                        UserId = Convert.ToInt32(dependant.Id),
+                        UserId = dependant.Id,
                         Name = $"{dependant.FirstName} {dependant.LastName}",
                         ImagePath = dependant.AvatarUrl,
                         Dependant = dependant,
@@ -484,9 +482,7 @@ namespace DorvoRix.ViewModels.Profile
         /// </summary>
         private async void ProfileNameClicked(object obj)
         {
-            int uid = Preferences.Get("UserId", 0);
-            string strUid = uid.ToString();
-            await Shell.Current.GoToAsync($"ProfileDetailsPage?UserID={strUid}");
+            await Shell.Current.GoToAsync($"ProfileDetailsPage?UserID={Preferences.Get("UserId", 0)}");
         }
         /// <summary>
         /// Switches the tapped button's label between FOLLOW and FOLLOWED; any other label is left

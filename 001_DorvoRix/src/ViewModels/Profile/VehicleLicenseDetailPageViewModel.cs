@@ -23,8 +23,8 @@ namespace DorvoRix.ViewModels.Profile
         public VehicleLicenseDetailPageViewModel()
         {
             HeaderImagePath = (App.BaseImageUrl + AppSettingsManager.Settings["HeaderBackgroundVisualElement"]);
-            string getDefaultImageAsPersonal = DefaultSettings.DefaultProfileImage;
-            ProfileBase64Image = Preferences.Get("ImageString", getDefaultImageAsPersonal);
+            string defaultImage = DefaultSettings.DefaultProfileImage;
+            ProfileBase64Image = Preferences.Get("ImageString", defaultImage);
         }
  
 
@@ -73,7 +73,7 @@ namespace DorvoRix.ViewModels.Profile
                 // Shell hands over the value still escaped; null becomes an empty string.
                 content = Uri.UnescapeDataString(value ?? string.Empty);
                 OnPropertyChanged();
-                // Each new value is parsed straight away. An empty or "null" payload makes desLic
+                // Each new value is parsed straight away. An empty or "null" payload makes parsedLicense
                 // null, so reading its fields throws from inside this setter.
                 loadContent(content);
             }
@@ -201,24 +201,22 @@ namespace DorvoRix.ViewModels.Profile
         /// are dropped. LicenceNumber, VinNumber and the other separate properties are never set
         /// here, so bindings must go through License.
         /// </summary>
-        private void loadContent(string getContent)
+        private void loadContent(string licenseJson)
         {
 
-            VehicleLicenseDTO desLic = JsonConvert.DeserializeObject<VehicleLicenseDTO>(getContent);
-            VehicleLicenseDTO vehicleLicense = new VehicleLicenseDTO
+            VehicleLicenseDTO parsedLicense = JsonConvert.DeserializeObject<VehicleLicenseDTO>(licenseJson);
+            License = new VehicleLicenseDTO
             {
-            ControlNumber = desLic.ControlNumber,
-            LicenceNumber = desLic.LicenceNumber,
-            RegisterNumber = desLic.RegisterNumber,
-            VehicleDescription = desLic.VehicleDescription,
-            SeriesName = desLic.SeriesName,
-            VehicleColour = desLic.VehicleColour,
-            VinNumber = desLic.VinNumber,
-            EngineNumber = desLic.EngineNumber
+            ControlNumber = parsedLicense.ControlNumber,
+            LicenceNumber = parsedLicense.LicenceNumber,
+            RegisterNumber = parsedLicense.RegisterNumber,
+            VehicleDescription = parsedLicense.VehicleDescription,
+            SeriesName = parsedLicense.SeriesName,
+            VehicleColour = parsedLicense.VehicleColour,
+            VinNumber = parsedLicense.VinNumber,
+            EngineNumber = parsedLicense.EngineNumber
 
         };
-
-            License = vehicleLicense;
 
         }
 

@@ -374,10 +374,9 @@ namespace DorvoRix.ViewModels.Profile
             IsBusy = true;
             try
             {
-                var _licenses = await GetVehicleLicenses();
                 // The whole collection is swapped in at once, which raises one notification
                 // instead of one per item. On any exception the previous list stays as it was.
-                Licenses = _licenses;
+                Licenses = await GetVehicleLicenses();
             }
             catch (Exception)
             {

@@ -171,14 +171,14 @@ namespace DorvoRix.ViewModels.Settings
             }
         }
 
-        private Command fAQCommand;
+        private Command faqCommand;
         public Command FAQCommand
         {
-            get => fAQCommand;
+            get => faqCommand;
             set
             {
-                if (Equals(fAQCommand, value)) return;
-                fAQCommand = value;
+                if (Equals(faqCommand, value)) return;
+                faqCommand = value;
                 OnPropertyChanged(nameof(FAQCommand));
             }
         }

@@ -173,11 +173,10 @@ namespace DorvoRix.ViewModels.TwentyFourHourAssist
             }
             else
             {
-                int userid = 0;
                 productRequest.TenantId = DefaultSettings.HaloNext_TenantId;
                 productRequest.IsDependant = Preferences.Get("isDependant", false);
                 // Falls back to a user id of 0 when none has been stored.
-                productRequest.UserId = Preferences.Get("UserId", userid);
+                productRequest.UserId = Preferences.Get("UserId", 0);
 
            
                 var products = await ProductService.GetProducts(productRequest);

@@ -64,9 +64,8 @@ namespace DorvoRix.ViewModels.WalkThrough
                     DynamicBackgroundGradient = "SfGradientViewStyleTwo"
                 }};
             }
-            catch(Exception e)
+            catch(Exception)
             {
-                string err = e.Message;
             }
 
             // Each slide page binds to its own model so its image and text come from that slide.
@@ -144,8 +143,7 @@ namespace DorvoRix.ViewModels.WalkThrough
 
             try
             {
-                var walkThroughViewModel = await GetWalkThroughView().ConfigureAwait(false);
-                WalkThroughs = walkThroughViewModel;
+                WalkThroughs = await GetWalkThroughView().ConfigureAwait(false);
             }
             catch (Exception)
             {
@@ -190,8 +188,7 @@ namespace DorvoRix.ViewModels.WalkThrough
                 {
                     // On failure an empty list is returned rather than an exception, which would
                     // leave the rotator with no slides.
-                    ObservableCollection<WalkThroughModel> ocbw = new ObservableCollection<WalkThroughModel>();
-                    return ocbw;
+                    return new ObservableCollection<WalkThroughModel>();
                 }
                 
             });
