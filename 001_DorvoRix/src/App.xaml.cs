@@ -38,7 +38,7 @@ namespace DorvoRix
 
             Device.SetFlags(new[] { "Brush_Experimental" });
 
-            SetCultureToUSEnglish();
+            SetCultureToBritishEnglish();
             // This runs after InitializeComponent and overwrites the XAML defaults in the loaded
             // dictionary. Anything bound with DynamicResource picks up the configured brand
             // colours.
@@ -95,7 +95,7 @@ namespace DorvoRix
             }
         }
 
-        private void SetCultureToUSEnglish()
+        private void SetCultureToBritishEnglish()
         {
             CultureInfo current = new CultureInfo("en-GB");
             // This applies to threads whose culture has not been set explicitly, so dates format
@@ -162,7 +162,6 @@ namespace DorvoRix
 
         internal static async Task NavigateGoToAsync(Page page, bool closeFlyout = false)
         {
-            ShellNavigationState state2 = Shell.CurrentState;
             await Shell.GoToAsync($"//{page.GetType().Name}");
         }
 

@@ -83,13 +83,9 @@ namespace DorvoRix
             if (response.IsSuccessStatusCode)
             {
                 var content = await response.Content.ReadAsStringAsync();
-                using (var reader = new System.IO.StringReader(content))
-                {
-                    var json = reader.ReadToEnd();
-                    // The whole object is replaced, so keys missing from the downloaded file can
-                    // no longer be read.
-                    _secrets = JObject.Parse(json);
-                }
+                // The whole object is replaced, so keys missing from the downloaded file can no
+                // longer be read.
+                _secrets = JObject.Parse(content);
             }
         }
     }

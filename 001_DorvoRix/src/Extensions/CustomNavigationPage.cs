@@ -24,7 +24,7 @@ namespace DorvoRix.Extensions
                     return;
 
                 _ignoreLayoutChange = value;
-                OnPropertyChanged($"{nameof(IgnoreLayoutChange)}");
+                OnPropertyChanged(nameof(IgnoreLayoutChange));
             }
         }
     

@@ -25,8 +25,7 @@ namespace DorvoRix.Features.Api.About
                 // calls, which read settings tokens.
                 var bearerToken = await AuthenticationService.GetAuthToken();
 
-                string response = await RestPoolService.AboutUsAPI.GetAboutUsAsync(bearerToken, tenantId);
-                return response;
+                return await RestPoolService.AboutUsAPI.GetAboutUsAsync(bearerToken, tenantId);
             }
             catch (Exception)
             {

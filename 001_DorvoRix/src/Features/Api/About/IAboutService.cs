@@ -7,6 +7,6 @@ namespace DorvoRix.Features.Api.About
     /// </summary>
     public interface IAboutService
     {
-        Task<string> GetAboutUs(int clientId);
+        Task<string> GetAboutUs(int tenantId);
     }
 }

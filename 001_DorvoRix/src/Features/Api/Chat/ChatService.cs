@@ -27,8 +27,7 @@ namespace DorvoRix.Features.Api.Chat
             };
 
             var authorizationHeaderToken = DefaultSettings.HaloBearerToken;
-            var response = await RestPoolService.GatewayAPI.GetChatHistoryAsync(authorizationHeaderToken, request);
-            return response;
+            return await RestPoolService.GatewayAPI.GetChatHistoryAsync(authorizationHeaderToken, request);
         }
 
         /// <summary>
@@ -43,8 +42,7 @@ namespace DorvoRix.Features.Api.Chat
             };
 
             var authorizationHeaderToken = DefaultSettings.HaloBearerToken;
-            var response = await RestPoolService.GatewayAPI.GetChatHistoryDetailAsync(authorizationHeaderToken, request);
-            return response;
+            return await RestPoolService.GatewayAPI.GetChatHistoryDetailAsync(authorizationHeaderToken, request);
         }
     }
 }

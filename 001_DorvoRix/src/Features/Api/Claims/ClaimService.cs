@@ -35,8 +35,7 @@ namespace DorvoRix.Features.Api.Claims
                 if (fastTrackClaimResponse.referenceNumber == null)
                     return fastTrackClaimResponse.errorDescription?.ToString();
 
-                var message = string.Format("Reference number: {0}", fastTrackClaimResponse.referenceNumber);
-                return message;
+                return string.Format("Reference number: {0}", fastTrackClaimResponse.referenceNumber);
             }
             catch (Exception ex)
             {

@@ -15,7 +15,7 @@ namespace DorvoRix.Features.Api.Home
         public Task<LandingDTO> GetAsync([Header("Authorization")] string authorizationHeader) =>
             FakeNetwork.ReturnAsync(new LandingDTO
             {
-                PopularProfiles = FakeProfiless.Fakes,
+                PopularProfiles = FakeProfiles.Fakes,
             });
     }
 }

@@ -72,16 +72,15 @@ namespace DorvoRix.Features.Api.Login
                     UserRole = "Registered"
                 };
 
-                var returnRequest = await restPoolService.LoginAPI.OtpRequestAsync(request);
-                return returnRequest;
+                return await restPoolService.LoginAPI.OtpRequestAsync(request);
             }
             catch (Exception exception)
             {
-                var returnRequest = new OtpLoginReturnModel();
+                var failedResult = new OtpLoginReturnModel();
                 loggingService?.Debug($"{exception}");
-                returnRequest.Successful = false;
-                returnRequest.Message = exception.Message;
-                return returnRequest;
+                failedResult.Successful = false;
+                failedResult.Message = exception.Message;
+                return failedResult;
             }
         }
 

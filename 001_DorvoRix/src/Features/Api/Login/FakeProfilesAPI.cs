@@ -22,7 +22,7 @@ namespace DorvoRix.Features.Api.Login
         }
     }
 
-    public static class FakeProfiless
+    public static class FakeProfiles
     {
         /// <summary>
         /// Reads and deserializes the embedded JSON again on every access, so each read yields new

@@ -28,9 +28,7 @@ namespace DorvoRix.Features.Api.Policy
                     IdPassportNumber = IdNumber
                 };
 
-                var response = await RestPoolService.PolicyAPI.GetPolicyInformationAsync(request);
-
-                return response;
+                return await RestPoolService.PolicyAPI.GetPolicyInformationAsync(request);
             }
             catch (Exception ex)
             {
@@ -50,12 +48,11 @@ namespace DorvoRix.Features.Api.Policy
             {
                 if (policyViewRequest == null)
                 {
-                    var errorResult = new PolicyViewResultModel
+                    return new PolicyViewResultModel
                     {
                         Success = false,
                         ResultDescription = "Policy request is not valid"
                     };
-                    return errorResult;
                 }
 
                 var policyAdminSystem = AppSettingsManager.Settings["PolicyAdminSystem"];
@@ -78,22 +75,20 @@ namespace DorvoRix.Features.Api.Policy
                     );
 
                 {
-                    var errorResult = new PolicyViewResultModel
+                    return new PolicyViewResultModel
                     {
                         Success = false,
                         ResultDescription = "Policy Administration System not defined"
                     };
-                    return errorResult;
                 }
             }
             catch (Exception)
             {
-                var errorResult = new PolicyViewResultModel
+                return new PolicyViewResultModel
                 {
                     Success = false,
                     ResultDescription = "Unable to find policy."
                 };
-                return errorResult;
             }
         }
 

@@ -29,9 +29,7 @@ namespace DorvoRix.Features.Api.Tests
                     IdPassportNumber = IdNumber
                 };
 
-                var response = await RestPoolService.TestFtcAPI.GetPolicyInformationAsync(request);
-
-                return response;
+                return await RestPoolService.TestFtcAPI.GetPolicyInformationAsync(request);
             }
             catch (System.Exception ex)
             {

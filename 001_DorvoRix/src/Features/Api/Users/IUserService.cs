@@ -27,7 +27,7 @@ namespace DorvoRix.Features.Api.Users
         /// <summary>
         /// Overload that filters dependants by a request model instead of a member ID.
         /// </summary>
-        Task<List<UserModelDto>> GetDependantInfoList(DependantRequest rependantRequest);
+        Task<List<UserModelDto>> GetDependantInfoList(DependantRequest dependantRequest);
 
         Task<string> UpdatetDependantInfo(DependantModel dependantModel);
 

@@ -70,8 +70,7 @@ namespace DorvoRix.Features.Api.Users
                     return "Your personal details were updated.";
                 }
 
-                var msg = response.ToString();
-                return msg;
+                return response.ToString();
             }
             catch (System.Exception ex)
             {
@@ -113,12 +112,10 @@ namespace DorvoRix.Features.Api.Users
             try
             {
                 var bearerToken = await AuthenticationService.GetAuthToken();
-                var response = await RestPoolService.UserAPI.GetDependantInfoListAsync(bearerToken, userId);
-                return response;
+                return await RestPoolService.UserAPI.GetDependantInfoListAsync(bearerToken, userId);
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                var exceptionMessage = ex.Message;
             }
 
             return new List<UserModelDto>();
@@ -128,18 +125,15 @@ namespace DorvoRix.Features.Api.Users
         /// Same contract as the id overload: an empty list on any exception.
         /// </summary>
         public async Task<List<UserModelDto>> GetDependantInfoList(
-            DependantRequest rependantRequest)
+            DependantRequest dependantRequest)
         {
             try
             {
                 var bearerToken = await AuthenticationService.GetAuthToken();
-                var response =
-                    await RestPoolService.UserAPI.GetDependantInfoListAsync(bearerToken, rependantRequest);
-                return response;
+                return await RestPoolService.UserAPI.GetDependantInfoListAsync(bearerToken, dependantRequest);
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
-                var exceptionMessage = ex.Message;
             }
 
             return new List<UserModelDto>();
@@ -153,17 +147,14 @@ namespace DorvoRix.Features.Api.Users
             try
             {
                 var bearerToken = await AuthenticationService.GetAuthToken();
-                var response = await RestPoolService.UserAPI.UpdateDependantInfoAsync(
+                return await RestPoolService.UserAPI.UpdateDependantInfoAsync(
                     bearerToken,
                     dependantModel
                 );
-
-                return response;
             }
             catch (System.Exception ex)
             {
-                var exceptionMessage = ex.Message;
-                return exceptionMessage;
+                return ex.Message;
             }
         }
 
@@ -175,17 +166,14 @@ namespace DorvoRix.Features.Api.Users
             try
             {
                 var bearerToken = await AuthenticationService.GetAuthToken();
-                var response = await RestPoolService.UserAPI.AddDependantInfoAsync(
+                return await RestPoolService.UserAPI.AddDependantInfoAsync(
                     bearerToken,
                     dependantModel
                 );
-
-                return response;
             }
             catch (System.Exception ex)
             {
-                var exceptionMessage = ex.Message;
-                return exceptionMessage;
+                return ex.Message;
             }
         }
 
@@ -206,16 +194,14 @@ namespace DorvoRix.Features.Api.Users
                     request.DependantID = "";
                     request.MemberID = Xamarin.Essentials.Preferences.Get("UserId", 0).ToString();
 
-                    var response = await RestPoolService.UserAPI.UpdateUserProfileImageAsync(request);
-                    return response;
+                    return await RestPoolService.UserAPI.UpdateUserProfileImageAsync(request);
                 }
 
                 request.DependantID = Xamarin.Essentials.Preferences.Get("DependantId", 0).ToString();
                 request.MemberID = "";
 
                 {
-                    var response = await RestPoolService.UserAPI.UpdateDependantProfileImageAsync(request);
-                    return response;
+                    return await RestPoolService.UserAPI.UpdateDependantProfileImageAsync(request);
                 }
             }
             catch (System.Exception ex)
@@ -244,19 +230,18 @@ namespace DorvoRix.Features.Api.Users
                 // signed-in user's token from AuthenticationService.
                 var authorizationHeaderToken = DefaultSettings.LicenseScanBearerToken;
 
-                var response = await RestPoolService.GatewayAPI.AddDriversLicenseScanAsync(authorizationHeaderToken,
+                return await RestPoolService.GatewayAPI.AddDriversLicenseScanAsync(authorizationHeaderToken,
                     request);
-                return response;
             }
             catch (System.Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
-                CommonResponse erroMessage = new()
+                CommonResponse errorResponse = new()
                 {
                     Message = ex.Message,
                     IsSuccessful = false
                 };
-                return erroMessage;
+                return errorResponse;
             }
         }
 
@@ -284,12 +269,12 @@ namespace DorvoRix.Features.Api.Users
             catch (System.Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
-                CommonResponse erroMessage = new()
+                CommonResponse errorResponse = new()
                 {
                     Message = ex.Message,
                     IsSuccessful = false
                 };
-                return erroMessage;
+                return errorResponse;
             }
         }
 
