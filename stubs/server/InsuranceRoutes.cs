@@ -15,7 +15,7 @@ namespace DorvoRix.Server
         public static void Map(WebApplication app)
         {
             // SchemeProgrammeProductsRequestModel {UserId, TenantId, IsDependant}, sent as a GET's body (or POSTed)
-            // -> ProducstReturnModel {ProgrammeProducts: [...]}
+            // -> SchemeProgrammeProductsReturnModel {ProgrammeProducts: [...]}
             app.MapMethods("/api/SchemeProgrammes/Products", new[] { "GET", "POST" }, async (HttpRequest request, ServerState state) =>
             {
                 if (!ServerHost.Authorised(request)) return ServerHost.Unauthorised();

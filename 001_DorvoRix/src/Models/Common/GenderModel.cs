@@ -19,16 +19,16 @@ namespace DorvoRix.Models.Common
 
 
         }
-        ObservableCollection<string> _gender;
+        ObservableCollection<string> _genders;
 
         public ObservableCollection<string> Genders
         {
-            get { return _gender; }
+            get { return _genders; }
             // Replacing the collection raises no change event, so bound views keep showing the old
             // list.
             set
             {
-                _gender = value;
+                _genders = value;
             }
         }
     }

@@ -27,19 +27,19 @@ namespace DorvoRix.Models.Policy
                 return null;
 
             JToken token = JToken.Load(reader);
-            var _sd = new StringDescription();
+            var description = new StringDescription();
             // Casting the token to string also accepts numbers and booleans, turning them into
             // text. A JSON object or array here throws.
-            _sd.Value = (string)token;
+            description.Value = (string)token;
 
-            return _sd;
+            return description;
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
             // Writes Value as a bare value, so a round trip keeps the shape the reader expects.
-            var _sd = (StringDescription)value;
-            writer.WriteValue(_sd.Value);
+            var description = (StringDescription)value;
+            writer.WriteValue(description.Value);
         }
     }
 }

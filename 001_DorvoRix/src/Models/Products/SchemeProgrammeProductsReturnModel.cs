@@ -6,9 +6,9 @@ namespace DorvoRix.Models.Products
     /// The list is created in the constructor, so a reply that lacks the property still yields an
     /// empty list rather than null.
     /// </summary>
-    public class ProducstReturnModel
+    public class SchemeProgrammeProductsReturnModel
     {
-        public ProducstReturnModel()
+        public SchemeProgrammeProductsReturnModel()
         {
             ProgrammeProducts = new List<ProgrammeProductInfo>();
         }

@@ -11,6 +11,6 @@ namespace DorvoRix.Features.Api.Product
         /// string.
         /// </summary>
         [Get("/api/SchemeProgrammes/Products")]
-        Task<ProducstReturnModel> GetTenantProductsListAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] SchemeProgrammeProductsRequestModel request);
+        Task<SchemeProgrammeProductsReturnModel> GetTenantProductsListAsync([Header("Authorization")] string authToken, [Body(BodySerializationMethod.Serialized)] SchemeProgrammeProductsRequestModel request);
     }
 }
