@@ -16,7 +16,7 @@ namespace DorvoRix.Views.Chat
     {
         public ChatPageStyles()
         {
-            // Loads the styles declared in the paired XAML; without it the dictionary stays empty.
+            // Adds the glyphs and styles built in code below; without it the dictionary stays empty.
             InitializeComponent();
         }
 
@@ -26,19 +26,12 @@ namespace DorvoRix.Views.Chat
         /// </summary>
         private void InitializeComponent()
         {
-            string add = "\ue730";
-            string Settings = "\ue72b";
+            Add("Add", "\ue730");
+            Add("Settings", "\ue72b");
 
-            string Back = "\ue709";
-            string Next = "\ue71a";
-            string Edit = "\ue727";
-
-            Add("Add",add);
-            Add("Settings",Settings);
-
-            Add("Back",Back);
-            Add("Next",Next);
-            Add("Edit",Edit);
+            Add("Back", "\ue709");
+            Add("Next", "\ue71a");
+            Add("Edit", "\ue727");
 
             Style ShadowFrameStyle = new Style(typeof(control.CustomShadowFrame))
             {
@@ -384,7 +377,7 @@ namespace DorvoRix.Views.Chat
                 }
             };
             Add("FollowerTitleLabelStyle",FollowerTitleLabelStyle);
-            Style SquareButtonStyle = new Style(typeof(SfButton))
+            Style SfGradientButtonStyle = new Style(typeof(SfButton))
             {
                 Setters =
                 {
@@ -452,7 +445,7 @@ namespace DorvoRix.Views.Chat
                     }
                 }
             };
-            Add("SfGradientButtonStyle",SquareButtonStyle);
+            Add("SfGradientButtonStyle",SfGradientButtonStyle);
 
             Style IconButtonStyle = new Style(typeof(SfButton))
             {
@@ -502,7 +495,7 @@ namespace DorvoRix.Views.Chat
             };
             Add("IconButtonStyle",IconButtonStyle);
 
-            Style SquareButtonStyle2 = new Style(typeof(SfButton))
+            Style SquareButtonStyle = new Style(typeof(SfButton))
             {
                 Setters =
                 {
@@ -528,9 +521,9 @@ namespace DorvoRix.Views.Chat
                     }
                 }
             };
-            Add("SquareButtonStyle",SquareButtonStyle2);
+            Add("SquareButtonStyle",SquareButtonStyle);
 
-            Style IconLabelStyle = new Style(typeof(Label))
+            Style CommonProfileIconLabelStyle = new Style(typeof(Label))
             {
                 Setters =
                 {
@@ -566,9 +559,9 @@ namespace DorvoRix.Views.Chat
                     }
                 }
             };
-            Add("CommonProfileIconLabelStyle",IconLabelStyle);
+            Add("CommonProfileIconLabelStyle",CommonProfileIconLabelStyle);
 
-            Style SeprateorBoxLabelStyle = new Style(typeof(BoxView))
+            Style SeparatorStyle = new Style(typeof(BoxView))
             {
                 Setters =
                 {
@@ -584,8 +577,8 @@ namespace DorvoRix.Views.Chat
                     }
                 }
             };
-            Add("SeparatorStyle",SeprateorBoxLabelStyle);
-            Style SfButtonStyle = new Style(typeof(SfButton))
+            Add("SeparatorStyle",SeparatorStyle);
+            Style SfButtonStyleNoGradient = new Style(typeof(SfButton))
             {
                 Setters =
                 {
@@ -638,7 +631,7 @@ namespace DorvoRix.Views.Chat
                     }
                 }
             };
-            Add("SfButtonStyleNoGradient",SfButtonStyle);
+            Add("SfButtonStyleNoGradient",SfButtonStyleNoGradient);
 
             SfGradientStop CreateGradientStop(double offset, string colorKey)
             {

@@ -18,7 +18,7 @@ namespace DorvoRix.Views.Chat
     {
         public ClaimPageStyles()
         {
-            // Fills the dictionary from its compiled markup; without this it stays empty.
+            // Fills the dictionary with the styles built in code below; without this it stays empty.
             InitializeComponent();
         }
 
@@ -26,16 +26,11 @@ namespace DorvoRix.Views.Chat
         #region Page Styles
         void InitializeComponent()
         {
-            string Add = "\uE730";
-            string Settings = "\uE72B";
-            string Back = "\uE709";
-            string Next = "\uE71A";
-            string Edit = "\uE727";
-            this.Add("Add", Add);
-            this.Add("Settings", Settings);
-            this.Add("Back", Back);
-            this.Add("Next", Next);
-            this.Add("Edit", Edit);
+            Add("Add", "\uE730");
+            Add("Settings", "\uE72B");
+            Add("Back", "\uE709");
+            Add("Next", "\uE71A");
+            Add("Edit", "\uE727");
 
             Style shadowFrameStyle = new Style(typeof(CustomShadowFrame));
             shadowFrameStyle.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = new DynamicResource("Gray-White") });

@@ -8,7 +8,7 @@ namespace DorvoRix.Views.Login
     {
         public IdNumberEntry()
         {
-            // Builds the XAML-defined view tree, including Phone; access neither before this.
+            // Builds the XAML-defined view tree, including IdNumber; access neither before this.
             InitializeComponent();
         }
     }

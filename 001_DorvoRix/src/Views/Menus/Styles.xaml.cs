@@ -17,7 +17,7 @@ namespace DorvoRix.Views.Menus
     {
         public Styles()
         {
-            // Loads the styles declared in the XAML into this dictionary.
+            // Adds the glyphs and styles that InitializeComponent builds in code to this dictionary.
             InitializeComponent();
         }
 

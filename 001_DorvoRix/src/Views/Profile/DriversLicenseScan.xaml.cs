@@ -16,7 +16,7 @@ namespace DorvoRix.Views.Profile
     public partial class DriversLicenseScan : ContentPage
     {
         DriversLicenseScanViewModel _viewModel;
-        readonly Func<object> func;
+        readonly Func<object> imageOverlayProvider;
 
 
         public DriversLicenseScan()
@@ -26,10 +26,9 @@ namespace DorvoRix.Views.Profile
 
             BindingContext = _viewModel = new DriversLicenseScanViewModel();
 
-            func = () =>
+            imageOverlayProvider = () =>
             {
-                var overlay = DependencyService.Get<IPhotoOverlay>().GetImageOverlay();
-                return overlay;
+                return DependencyService.Get<IPhotoOverlay>().GetImageOverlay();
             };
         }
 
@@ -106,9 +105,7 @@ namespace DorvoRix.Views.Profile
             using (var newStream = File.OpenWrite(newFile))
                 await stream.CopyToAsync(newStream);
 
-            string PhotoPath = newFile;
-
-            return PhotoPath;
+            return newFile;
         }
     }
 }

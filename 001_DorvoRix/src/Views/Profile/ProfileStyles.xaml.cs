@@ -699,10 +699,10 @@ namespace DorvoRix.Views.Profile
             // This brush follows the same pattern as the gradient button brush, but both stops
             // resolve the same "Primary" key. The fill therefore renders as one solid colour while
             // still going through BackgroundGradientProperty.
-            var sfGradientStep1 = new Syncfusion.XForms.Graphics.SfGradientStop { Offset = 0 };
-            ((IDynamicResourceHandler)sfGradientStep1).SetDynamicResource(Syncfusion.XForms.Graphics.SfGradientStop.ColorProperty, "Primary");
+            var sfGradientStop1 = new Syncfusion.XForms.Graphics.SfGradientStop { Offset = 0 };
+            ((IDynamicResourceHandler)sfGradientStop1).SetDynamicResource(Syncfusion.XForms.Graphics.SfGradientStop.ColorProperty, "Primary");
             var sfGradientBrush = new Syncfusion.XForms.Graphics.SfLinearGradientBrush();
-            sfGradientBrush.GradientStops.Add(sfGradientStep1);
+            sfGradientBrush.GradientStops.Add(sfGradientStop1);
             // Offset 1 puts this stop at the far edge. With the same colour key as the first stop,
             // the blend between them is flat.
             var sfGradientStop2 = new Syncfusion.XForms.Graphics.SfGradientStop { Offset = 1 };
@@ -710,7 +710,7 @@ namespace DorvoRix.Views.Profile
             sfGradientBrush.GradientStops.Add(sfGradientStop2);
             // A corner radius of 40 on a 40-high button is at least half the height, so the ends
             // draw fully rounded, like a pill.
-            var sfgButtonStyle = new Style(typeof(Syncfusion.XForms.Buttons.SfButton))
+            var sfButtonStyleNoGradient = new Style(typeof(Syncfusion.XForms.Buttons.SfButton))
             {
                 Setters =
                 {
@@ -759,7 +759,7 @@ namespace DorvoRix.Views.Profile
             // The key describes how the fill looks, since both stops share one colour. The value
             // is still a gradient brush, so changing one stop's key would bring back a visible
             // gradient.
-            Add("SfButtonStyleNoGradient", sfgButtonStyle);
+            Add("SfButtonStyleNoGradient", sfButtonStyleNoGradient);
         }
 
 #pragma warning disable

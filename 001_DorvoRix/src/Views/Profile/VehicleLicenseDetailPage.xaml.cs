@@ -18,7 +18,7 @@ namespace DorvoRix.Views.Profile
             BindingContext = new VehicleLicenseDetailPageViewModel();
         }
 
-        private CachedImage VehiclessImage;
+        private CachedImage VehicleHeaderImage;
 
 
         /// <summary>
@@ -27,14 +27,14 @@ namespace DorvoRix.Views.Profile
         /// </summary>
         private void InitializeComponent()
         {
-            this.VehiclessImage = new CachedImage();
-            this.VehiclessImage.SetBinding(CachedImage.SourceProperty, nameof(VehicleLicenseDetailPageViewModel.HeaderImagePath));
+            this.VehicleHeaderImage = new CachedImage();
+            this.VehicleHeaderImage.SetBinding(CachedImage.SourceProperty, nameof(VehicleLicenseDetailPageViewModel.HeaderImagePath));
 
             var details = new StackLayout
             {
                 Children =
                 {
-                    this.VehiclessImage,
+                    this.VehicleHeaderImage,
                     CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.SeriesName))),
                     CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.ControlNumber))),
                     CreateBoundLabel(LicensePath(nameof(VehicleLicenseDTO.LicenceNumber))),

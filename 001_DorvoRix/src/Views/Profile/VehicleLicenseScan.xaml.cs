@@ -50,7 +50,7 @@ namespace DorvoRix.Views.Profile
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
 
-            var skipButton = new SfButton
+            var scanButton = new SfButton
             {
                 FontFamily = "OpenSans-Bold",
                 HeightRequest = 40d,
@@ -60,11 +60,11 @@ namespace DorvoRix.Views.Profile
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 WidthRequest = 80d
             };
-            Grid.SetRow(skipButton, 0);
-            skipButton.SetValue(SfButton.BackgroundColorProperty, Color.Transparent);
-            skipButton.SetValue(global::Syncfusion.XForms.Border.SfBorder.CornerRadiusProperty, new Thickness(20));
-            skipButton.SetBinding(SfButton.CommandProperty, new Binding("ScanImageTappedCommand"));
-            skipButton.SetDynamicResource(SfButton.TextColorProperty, "Gray-White");
+            Grid.SetRow(scanButton, 0);
+            scanButton.SetValue(SfButton.BackgroundColorProperty, Color.Transparent);
+            scanButton.SetValue(global::Syncfusion.XForms.Border.SfBorder.CornerRadiusProperty, new Thickness(20));
+            scanButton.SetBinding(SfButton.CommandProperty, new Binding("ScanImageTappedCommand"));
+            scanButton.SetDynamicResource(SfButton.TextColorProperty, "Gray-White");
 
             var titleView = new StackLayout
             {
@@ -73,7 +73,7 @@ namespace DorvoRix.Views.Profile
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
             titleView.Children.Add(titleLabel);
-            titleView.Children.Add(skipButton);
+            titleView.Children.Add(scanButton);
 
             var busyIndicator = new SfBusyIndicator
             {
@@ -89,14 +89,14 @@ namespace DorvoRix.Views.Profile
 
             var nameScope = global::Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new global::Xamarin.Forms.Internals.NameScope();
             global::Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
-            nameScope.RegisterName("SkipButton", skipButton);
-            if (skipButton.StyleId == null)
-                skipButton.StyleId = "SkipButton";
+            nameScope.RegisterName("ScanButton", scanButton);
+            if (scanButton.StyleId == null)
+                scanButton.StyleId = "ScanButton";
             nameScope.RegisterName("busyindicator", busyIndicator);
             if (busyIndicator.StyleId == null)
                 busyIndicator.StyleId = "busyindicator";
 
-            SkipButton = skipButton;
+            ScanButton = scanButton;
             busyindicator = busyIndicator;
 
             NavigationPage.SetHasNavigationBar(this, false);
@@ -353,7 +353,7 @@ namespace DorvoRix.Views.Profile
             Content = new ScrollView { Content = pageLayout };
         }
 
-        private SfButton SkipButton;
+        private SfButton ScanButton;
         private SfBusyIndicator busyindicator;
 
         /// <summary>
@@ -363,7 +363,7 @@ namespace DorvoRix.Views.Profile
         private void __InitComponentRuntime()
         {
             global::Xamarin.Forms.Xaml.Extensions.LoadFromXaml(this, typeof(VehicleLicenseScan));
-            SkipButton = global::Xamarin.Forms.NameScopeExtensions.FindByName<SfButton>(this, "SkipButton");
+            ScanButton = global::Xamarin.Forms.NameScopeExtensions.FindByName<SfButton>(this, "ScanButton");
             busyindicator = global::Xamarin.Forms.NameScopeExtensions.FindByName<SfBusyIndicator>(this, "busyindicator");
         }
 
@@ -375,7 +375,7 @@ namespace DorvoRix.Views.Profile
         }
 
         private VehicleLicenseScanViewModel _viewModel;
-        private readonly Func<object> func = () =>
+        private readonly Func<object> imageOverlayProvider = () =>
         {
             return DependencyService.Get<IPhotoOverlay>().GetImageOverlay();
         };
@@ -436,9 +436,7 @@ namespace DorvoRix.Views.Profile
             using (var newStream = File.OpenWrite(newFile))
                 await stream.CopyToAsync(newStream);
 
-            string PhotoPath = newFile;
-
-            return PhotoPath;
+            return newFile;
         }
 
 
